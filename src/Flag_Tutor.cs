@@ -1,0 +1,18 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Holds no behaviour.
+/// </summary>
+public class Flag_Tutor : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

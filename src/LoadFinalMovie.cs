@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Does nothing.
+/// </summary>
+public class LoadFinalMovie : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Placeholder: Start and Update are empty, so attaching it changes nothing.
+/// </summary>
+public class NewBehaviourScript1 : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
