@@ -35,7 +35,7 @@ public class SnowBallWinter : MonoBehaviour
         rb.isKinematic = false;
         circcol.enabled = true;
         boxcol.enabled = false;
-        Aud.RockSwish();
+        Aud.RockSwish(1f);
     }
 
     void Update()

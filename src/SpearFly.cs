@@ -25,7 +25,7 @@ public class SpearFly : MonoBehaviour
             GameObject tmp = Instantiate(spearStuck, transform.position, Quaternion.identity) as GameObject;
             tmp.SetActive(true);
             tmp.transform.SetParent(col.gameObject.transform);
-            Aud.SpearStuckInTree();
+            Aud.SpearStuckInTree(1f);
             Destroy(gameObject);
         }
         // Only the first wall contact knocks the spear back. After that it is untagged, so tag

@@ -1,0 +1,188 @@
+// Stand-in for the Unity engine: objects, components, behaviours and the transform hierarchy.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Object
+	{
+		internal string name = "";
+		internal bool destroyed;
+
+		internal static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
+
+		public static bool operator ==(Object a, Object b)
+		{
+			bool an = IsNull(a), bn = IsNull(b);
+			if (an || bn) return an && bn;
+			return ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+
+		public static implicit operator bool(Object o) { return !IsNull(o); }
+
+		public override bool Equals(object other) { return ReferenceEquals(this, other); }
+
+		public override int GetHashCode() { return base.GetHashCode(); }
+
+		public static void Destroy(Object obj) { Engine.QueueDestroy(obj, 0f); }
+
+		public static void Destroy(Object obj, float t) { Engine.QueueDestroy(obj, t); }
+
+		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
+
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
+			return Engine.Clone(original, position, rotation);
+		}
+
+		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
+
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+		{
+			return (T)Engine.Clone(original, position, rotation);
+		}
+	}
+
+	public class Component : Object
+	{
+		internal GameObject owner;
+
+		public GameObject gameObject { get { return owner; } }
+		public Transform transform { get { return owner.transform; } }
+		public string tag { get { return owner.tag; } }
+
+		public T GetComponent<T>() { return owner.GetComponent<T>(); }
+	}
+
+	public class Behaviour : Component
+	{
+		internal bool isEnabled = true;
+
+		public bool enabled
+		{
+			set
+			{
+				if (isEnabled == value) return;
+				isEnabled = value;
+				if (owner != null && owner.loaded && owner.activeInHierarchy && this is MonoBehaviour mb && mb.awoken)
+					Engine.Call(mb, value ? "OnEnable" : "OnDisable");
+			}
+		}
+	}
+
+	public sealed class Coroutine
+	{
+		internal MonoBehaviour owner;
+		internal IEnumerator routine;
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool awoken;
+		internal bool started;
+
+		public MonoBehaviour() { }
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
+
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return Engine.StartRoutine(this, (IEnumerator)Engine.Call(this, methodName));
+		}
+	}
+
+	public sealed class GameObject : Object
+	{
+		internal string tagValue = "Untagged";
+		internal int layerValue;
+		internal bool activeSelf = true;
+		internal bool loaded;
+		internal readonly List<Component> components = new List<Component>();
+		internal readonly Transform transformValue;
+
+		internal GameObject(string name)
+		{
+			this.name = name;
+			transformValue = new Transform();
+			transformValue.owner = this;
+			components.Add(transformValue);
+		}
+
+		public Transform transform { get { return transformValue; } }
+		public string tag { get { return tagValue; } set { tagValue = value; } }
+		public int layer { get { return layerValue; } set { layerValue = value; } }
+
+		public bool activeInHierarchy
+		{
+			get { return activeSelf && (transformValue.parentT == null || transformValue.parentT.owner.activeInHierarchy); }
+		}
+
+		public void SetActive(bool value)
+		{
+			if (activeSelf == value) return;
+			bool was = activeInHierarchy;
+			activeSelf = value;
+			Engine.ActiveChanged(this, was);
+		}
+
+		public T GetComponent<T>()
+		{
+			foreach (Component c in components)
+				if (c is T t && !c.destroyed) return t;
+			return default(T);
+		}
+	}
+
+	public class Transform : Component, IEnumerable
+	{
+		internal Transform parentT;
+		internal readonly List<Transform> children = new List<Transform>();
+		internal Vector3 localPos;
+		internal Quaternion rot = Quaternion.identity;
+		internal Vector3 scale = new Vector3(1f, 1f, 1f);
+
+		public Vector3 position
+		{
+			get { return parentT == null ? localPos : parentT.position + localPos; }
+			set { localPos = parentT == null ? value : value - parentT.position; }
+		}
+
+		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
+		public Quaternion rotation { get { return rot; } set { rot = value; } }
+		public Vector3 localScale { get { return scale; } set { scale = value; } }
+
+		public Vector3 right
+		{
+			get { return Quaternion.Rotate(rot, Vector3.right); }
+			set { rot = Quaternion.AngleAxis(Mathf.Atan2(value.y, value.x) * Mathf.Rad2Deg, Vector3.forward); }
+		}
+
+		public Transform parent { set { SetParent(value); } }
+
+		public void SetParent(Transform p)
+		{
+			Vector3 world = position;
+			bool was = owner.activeInHierarchy;
+			if (parentT != null) parentT.children.Remove(this);
+			parentT = p;
+			if (p != null) p.children.Add(this);
+			position = world;
+			Engine.ActiveChanged(owner, was);
+		}
+
+		public void Rotate(Vector3 eulers)
+		{
+			rot = Quaternion.Mul(rot, Quaternion.Euler(eulers.x, eulers.y, eulers.z));
+		}
+
+		public void Translate(Vector3 translation)
+		{
+			position = position + Quaternion.Rotate(rot, translation);
+		}
+
+		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
+	}
+}

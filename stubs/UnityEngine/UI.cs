@@ -1,0 +1,26 @@
+// Stand-in for the Unity engine's UI: buttons, images and texts keep what is set; nothing is drawn.
+namespace UnityEngine.UI
+{
+	public class Selectable : MonoBehaviour
+	{
+		internal bool isInteractable = true;
+
+		public bool interactable { set { isInteractable = value; } }
+	}
+
+	public class Button : Selectable { }
+
+	public class Image : MonoBehaviour
+	{
+		internal float fill = 1f;
+
+		public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
+	}
+
+	public class Text : MonoBehaviour
+	{
+		internal string value = "";
+
+		public string text { set { this.value = value; } }
+	}
+}
