@@ -70,5 +70,50 @@ public abstract class SceneTest
 		return Wire(aud);
 	}
 
+	/// <summary>The main camera with Camera2DFollow, following nothing until a target is wired.</summary>
+	protected static Camera2DFollow BuildCamera(float x = 0, float y = 0)
+	{
+		GameObject go = Obj("Main Camera", x, y);
+		go.tag = "MainCamera";
+		Add<Camera>(go);
+		Camera2DFollow follow = Add<Camera2DFollow>(go);
+		follow.limXmin = follow.limYmin = -1000;
+		follow.limXmax = follow.limYmax = 1000;
+		return follow;
+	}
+
+	public const int GroundLayer = 8;
+
+	/// <summary>
+	/// The hero tagged "Player" at (x, y): GGMovement with its body, Animator, an ad script as scrad, every other
+	/// reference wired, groundCheck one unit under him and a 40-unit ground box there on the whatIsGround layer, and the
+	/// main camera following him.
+	/// </summary>
+	protected static GGMovement BuildHero(float x = 0, float y = 0)
+	{
+		GameObject go = Obj("Hero", x, y);
+		go.tag = "Player";
+		GGMovement gg = Add<GGMovement>(go);
+		gg.rigidbody2D = Add<Rigidbody2D>(go);
+		gg.anim = Add<Animator>(go);
+		gg.scrad = Add<ADhunahpu>(go);
+		Add<BoxCollider2D>(go);
+		gg.groundCheck = Obj("groundCheck", x, y - 1, go).transform;
+		gg.whatIsGround = 1 << GroundLayer;
+		gg.minX = -1000;
+		gg.maxX = 1000;
+		gg.deadfallspeed = -60;
+		gg.jumpForce = 800;
+		gg.slidepower = 500;
+		gg.slidetimer = 0.5f;
+		gg.multSpeed = gg.multJump = gg.multSlide = 1.5f;
+		gg.cameraScript = BuildCamera(x, y);
+		gg.cameraScript.target = go.transform;
+		GameObject ground = Obj("Ground", x, y - 1.5f);
+		ground.layer = GroundLayer;
+		EngineHost.Box(Add<BoxCollider2D>(ground), new Vector2(40, 1), new Vector2(0, 0));
+		return Wire(gg);
+	}
+
 	protected static List<AudioClip> Clips(AudioSource s) => EngineHost.Played(s).Select(p => p.Key).ToList();
 }
