@@ -4,12 +4,20 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class AudioClip : Object { }
+	public class AudioClip : Object
+	{
+		internal AudioClip() { }
+	}
 
-	public class Sprite : Object { }
+	public class Sprite : Object
+	{
+		internal Sprite() { }
+	}
 
 	public class Material : Object
 	{
+		internal Material() { }
+
 		internal Vector2 offset;
 
 		public Vector2 mainTextureOffset { set { offset = value; } }
@@ -17,6 +25,8 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
+		internal Renderer() { }
+
 		internal bool isEnabled = true;
 		internal int order;
 		internal Material materialValue;
@@ -48,6 +58,8 @@ namespace UnityEngine
 
 	public class SpriteRenderer : Renderer
 	{
+		internal SpriteRenderer() { }
+
 		internal Color colorValue = Color.white;
 		internal Sprite spriteValue;
 
@@ -57,6 +69,8 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
+		internal Light() { }
+
 		internal float intensityValue = 1f;
 
 		public float intensity { set { intensityValue = value; } }
@@ -64,6 +78,8 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
+		internal Camera() { }
+
 		internal float size = 5f;
 
 		public static Camera main
@@ -88,6 +104,8 @@ namespace UnityEngine
 
 	public class Collider2D : Behaviour
 	{
+		internal Collider2D() { }
+
 		internal bool trigger;
 		internal Vector2 size = new Vector2(1f, 1f);
 		internal Vector2 offset;
@@ -103,12 +121,20 @@ namespace UnityEngine
 		}
 	}
 
-	public class BoxCollider2D : Collider2D { }
+	public class BoxCollider2D : Collider2D
+	{
+		internal BoxCollider2D() { }
+	}
 
-	public class PolygonCollider2D : Collider2D { }
+	public class PolygonCollider2D : Collider2D
+	{
+		internal PolygonCollider2D() { }
+	}
 
 	public class CircleCollider2D : Collider2D
 	{
+		internal CircleCollider2D() { }
+
 		internal float radius = 0.5f;
 
 		internal override bool Meets(Vector2 point, float r)
@@ -119,6 +145,8 @@ namespace UnityEngine
 
 	public class Collision2D
 	{
+		internal Collision2D() { }
+
 		internal GameObject other;
 
 		public GameObject gameObject { get { return other; } }
@@ -129,6 +157,8 @@ namespace UnityEngine
 
 	public class Rigidbody2D : Component
 	{
+		internal Rigidbody2D() { }
+
 		internal Vector2 velocityValue;
 		internal float angular;
 		internal float gravity = 1f;
@@ -155,12 +185,20 @@ namespace UnityEngine
 		public void AddTorque(float torque) { angular += torque * Time.fixedDeltaTime; }
 	}
 
-	public class HingeJoint2D : Behaviour { }
+	public class HingeJoint2D : Behaviour
+	{
+		internal HingeJoint2D() { }
+	}
 
-	public class PointEffector2D : Behaviour { }
+	public class PointEffector2D : Behaviour
+	{
+		internal PointEffector2D() { }
+	}
 
 	public class AreaEffector2D : Behaviour
 	{
+		internal AreaEffector2D() { }
+
 		internal float force;
 
 		public float forceMagnitude { set { force = value; } }
@@ -208,6 +246,8 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
+		internal Animator() { }
+
 		internal readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		internal string state;
 		internal float speedValue = 1f;
@@ -242,6 +282,8 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
+		internal AudioSource() { }
+
 		internal AudioClip clipValue;
 		internal bool loopValue;
 		internal float volumeValue = 1f;
@@ -272,10 +314,12 @@ namespace UnityEngine
 		public void Stop() { playing = false; }
 	}
 
-	public enum ParticleSystemSimulationSpace { Local = 0, World = 1 }
+	public enum ParticleSystemSimulationSpace { Local = 0 }
 
 	public class ParticleSystem : Component
 	{
+		internal ParticleSystem() { }
+
 		internal bool playing;
 		internal MinMaxCurve rate;
 		internal bool velocityEnabled;

@@ -181,7 +181,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Rad2Deg = 57.29578f;
-		public const float Deg2Rad = 0.01745329f;
+		internal const float Deg2Rad = 0.01745329f;
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }

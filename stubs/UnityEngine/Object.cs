@@ -7,6 +7,8 @@ namespace UnityEngine
 {
 	public class Object
 	{
+		internal Object() { }
+
 		internal string name = "";
 		internal bool destroyed;
 
@@ -22,10 +24,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 
 		public static implicit operator bool(Object o) { return !IsNull(o); }
-
-		public override bool Equals(object other) { return ReferenceEquals(this, other); }
-
-		public override int GetHashCode() { return base.GetHashCode(); }
 
 		public static void Destroy(Object obj) { Engine.QueueDestroy(obj, 0f); }
 
@@ -48,6 +46,8 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
+		internal Component() { }
+
 		internal GameObject owner;
 
 		public GameObject gameObject { get { return owner; } }
@@ -59,6 +59,8 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
+		internal Behaviour() { }
+
 		internal bool isEnabled = true;
 
 		public bool enabled
@@ -75,6 +77,8 @@ namespace UnityEngine
 
 	public sealed class Coroutine
 	{
+		internal Coroutine() { }
+
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 	}
@@ -138,6 +142,8 @@ namespace UnityEngine
 
 	public class Transform : Component, IEnumerable
 	{
+		internal Transform() { }
+
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
 		internal Vector3 localPos;

@@ -86,6 +86,8 @@ namespace UnityEngine
 
 	public class AsyncOperation
 	{
+		internal AsyncOperation() { }
+
 		internal int scene;
 		internal bool allow = true;
 		internal bool done;
