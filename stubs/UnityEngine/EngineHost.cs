@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: the host's part, for the example and the tests only. It builds a scene's objects from
 // code, sends frames, input, contacts, clicks and animation events, and reads what the scripts left behind.
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -30,6 +31,28 @@ namespace UnityEngine
 			T asset = (T)System.Activator.CreateInstance(typeof(T), true);
 			asset.name = name;
 			return asset;
+		}
+
+		// Wires what a scene would: each public field of the script still empty that holds a GameObject, a Transform, an
+		// asset or an engine component gets a new object of its own, named after the field. Game scripts are left alone.
+		public static T Wire<T>(T script) where T : MonoBehaviour
+		{
+			foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (!Object.IsNull(f.GetValue(script) as Object)) continue;
+				System.Type type = f.FieldType;
+				if (type == typeof(GameObject)) f.SetValue(script, Create(f.Name));
+				else if (type == typeof(Transform)) f.SetValue(script, Create(f.Name).transform);
+				else if (type == typeof(AudioClip) || type == typeof(Sprite)) f.SetValue(script, Make("Asset", type, f.Name));
+				else if (typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(Engine).Assembly)
+					f.SetValue(script, Make("Add", type, Create(f.Name)));
+			}
+			return script;
+		}
+
+		static object Make(string method, System.Type type, object arg)
+		{
+			return typeof(EngineHost).GetMethod(method).MakeGenericMethod(type).Invoke(null, new[] { arg });
 		}
 
 		public static void Box(Collider2D collider, Vector2 size, Vector2 offset)

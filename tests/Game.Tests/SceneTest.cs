@@ -37,38 +37,8 @@ public abstract class SceneTest
 
 	protected static T Asset<T>(string name) where T : Object => EngineHost.Asset<T>(name);
 
-	/// <summary>
-	/// Wires what the scene would: every public field of the script still null that holds a GameObject, a Transform,
-	/// an asset or an engine component gets an object of its own, named after the field. Game scripts are left to the test.
-	/// </summary>
-	protected static T Wire<T>(T script) where T : MonoBehaviour
-	{
-		foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-		{
-			if (f.GetValue(script) is Object o && o) continue;
-			Type type = f.FieldType;
-			object value = null;
-			if (type == typeof(GameObject)) value = Obj(f.Name);
-			else if (type == typeof(Transform)) value = Obj(f.Name).transform;
-			else if (type == typeof(AudioClip) || type == typeof(Sprite)) value = Make("Asset", type, f.Name);
-			else if (typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(Object).Assembly) value = Make("Add", type, Obj(f.Name));
-			if (value != null) f.SetValue(script, value);
-		}
-		return script;
-	}
-
-	static object Make(string method, Type type, object arg) =>
-		typeof(EngineHost).GetMethod(method).MakeGenericMethod(type).Invoke(null, new[] { arg });
-
-	/// <summary>The sound hub with its five sources and every clip wired.</summary>
-	protected static Aud BuildAud()
-	{
-		GameObject go = Obj("Aud");
-		Aud aud = Add<Aud>(go);
-		foreach (string s in new[] { "music", "pause", "gg", "enemy", "other" })
-			typeof(Aud).GetField(s).SetValue(aud, Add<AudioSource>(Obj(s, go)));
-		return Wire(aud);
-	}
+	/// <summary>Wires what the scene would (EngineHost.Wire): fresh objects for the script's empty engine-typed fields.</summary>
+	protected static T Wire<T>(T script) where T : MonoBehaviour => EngineHost.Wire(script);
 
 	/// <summary>The main camera with Camera2DFollow, following nothing until a target is wired.</summary>
 	protected static Camera2DFollow BuildCamera(float x = 0, float y = 0)
