@@ -201,7 +201,7 @@ namespace UnityEngine
 			if (!Object.IsNull(obj)) destroys.Add(new KeyValuePair<Object, float>(obj, time + t));
 		}
 
-		static void DestroyNow(Object obj)
+		internal static void DestroyNow(Object obj)
 		{
 			if (Object.IsNull(obj)) return;
 			if (obj is GameObject go)

@@ -21,6 +21,14 @@ namespace UnityEngine
 			Random.generator = new System.Random(0);
 		}
 
+		// A scene load: every object of the scene before is destroyed; statics and PlayerPrefs stay.
+		public static void Unload()
+		{
+			foreach (GameObject go in Engine.objects.ToArray())
+				if (go.transform.parentT == null) Engine.DestroyNow(go);
+			Engine.destroys.Clear();
+		}
+
 		// Scene building: objects wait, as in a scene file, until Load or the next frame wakes them.
 		public static GameObject Create(string name, GameObject parent = null) { return Engine.Create(name, parent); }
 

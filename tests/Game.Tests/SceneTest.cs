@@ -82,7 +82,8 @@ public abstract class SceneTest
 		GameObject ground = Obj("Ground", x, y - 1.5f);
 		ground.layer = GroundLayer;
 		EngineHost.Box(Add<BoxCollider2D>(ground), new Vector2(40, 1), new Vector2(0, 0));
-		return Wire(gg);
+		Wire(gg).goTotem = null;
+		return gg;
 	}
 
 	protected static List<AudioClip> Clips(AudioSource s) => EngineHost.Played(s).Select(p => p.Key).ToList();
