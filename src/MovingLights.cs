@@ -86,6 +86,7 @@ public class MovingLights : MonoBehaviour
     public void AlertOff()
     {
         lightalert.SetActive(false);
+        anim.enabled = true;
         anim.Play("LightStolb");
         alert = false;
         timer = timeToattack;

@@ -83,7 +83,9 @@ namespace UnityEngine
 
 		public static void Trigger(GameObject target, GameObject other, string phase = "Enter")
 		{
-			Engine.Send(target, "OnTrigger" + phase + "2D", other.GetComponent<Collider2D>());
+			Collider2D collider = other.GetComponent<Collider2D>();
+			if (collider == null) throw new System.ArgumentException(other.name + " has no Collider2D to touch with");
+			Engine.Send(target, "OnTrigger" + phase + "2D", collider);
 		}
 
 		public static void Collide(GameObject target, GameObject other, string phase = "Enter")

@@ -31,6 +31,15 @@ public abstract class SceneTest
 		return go;
 	}
 
+	/// <summary>An object with a box collider, to touch triggers with.</summary>
+	protected static GameObject Body(string name, string tag = "Untagged", float x = 0, float y = 0)
+	{
+		GameObject go = Obj(name, x, y);
+		go.tag = tag;
+		Add<BoxCollider2D>(go);
+		return go;
+	}
+
 	protected static T Add<T>(GameObject go) where T : Component => EngineHost.Add<T>(go);
 
 	protected static T New<T>(string name, GameObject parent = null) where T : Component => Add<T>(Obj(name, parent));
@@ -39,6 +48,16 @@ public abstract class SceneTest
 
 	/// <summary>Wires what the scene would (EngineHost.Wire): fresh objects for the script's empty engine-typed fields.</summary>
 	protected static T Wire<T>(T script) where T : MonoBehaviour => EngineHost.Wire(script);
+
+	/// <summary>The sound hub with its five sources and every clip wired.</summary>
+	protected static Aud BuildAud()
+	{
+		GameObject go = Obj("Aud");
+		Aud aud = Add<Aud>(go);
+		foreach (string s in new[] { "music", "pause", "gg", "enemy", "other" })
+			typeof(Aud).GetField(s).SetValue(aud, Add<AudioSource>(Obj(s, go)));
+		return Wire(aud);
+	}
 
 	/// <summary>The main camera with Camera2DFollow, following nothing until a target is wired.</summary>
 	protected static Camera2DFollow BuildCamera(float x = 0, float y = 0)
