@@ -111,9 +111,9 @@ public class MenuManager : MonoBehaviour
                 lock4.SetActive(true);
                 lock5.SetActive(true);
                 lock6.SetActive(true);
-                // The shown balance subtracts the total paid for opened chapters: 17, then
+                // The total paid for opened chapters is taken off mc, then mc is shown: 17, then
                 // 17+18=35, +19=54, +20=74, +21=95, the same as the OpenLock costs.
-                txtMayaCoins.text = (mc-17).ToString();
+                txtMayaCoins.text = (mc -= 17).ToString();
                 break;
             case 2:
                 lock2.SetActive(false);
@@ -121,7 +121,7 @@ public class MenuManager : MonoBehaviour
                 lock4.SetActive(true);
                 lock5.SetActive(true);
                 lock6.SetActive(true);
-                txtMayaCoins.text = (mc-35).ToString();
+                txtMayaCoins.text = (mc -= 35).ToString();
                 break;
             case 3:
                 lock2.SetActive(false);
@@ -129,7 +129,7 @@ public class MenuManager : MonoBehaviour
                 lock4.SetActive(false);
                 lock5.SetActive(true);
                 lock6.SetActive(true);
-                txtMayaCoins.text = (mc - 54).ToString();
+                txtMayaCoins.text = (mc -= 54).ToString();
                 break;
             case 4:
                 lock2.SetActive(false);
@@ -137,7 +137,7 @@ public class MenuManager : MonoBehaviour
                 lock4.SetActive(false);
                 lock5.SetActive(false);
                 lock6.SetActive(true);
-                txtMayaCoins.text = (mc - 74).ToString();
+                txtMayaCoins.text = (mc -= 74).ToString();
                 break;
             case 5:
                 lock2.SetActive(false);
@@ -145,7 +145,7 @@ public class MenuManager : MonoBehaviour
                 lock4.SetActive(false);
                 lock5.SetActive(false);
                 lock6.SetActive(false);
-                txtMayaCoins.text = (mc - 95).ToString();
+                txtMayaCoins.text = (mc -= 95).ToString();
                 break;
 
         }
