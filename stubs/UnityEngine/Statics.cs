@@ -87,6 +87,7 @@ namespace UnityEngine
 	public class AsyncOperation
 	{
 		internal int scene;
+		internal int frame;
 		internal bool allow = true;
 		internal bool done;
 
@@ -114,10 +115,10 @@ namespace UnityEngine.SceneManagement
 
 		public static void LoadScene(int sceneBuildIndex) { requests.Add(sceneBuildIndex); }
 
-		// The load completes at the end of the frame, unless the caller holds its activation back.
+		// The load completes at the end of the next frame, unless the caller holds its activation back.
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
 		{
-			AsyncOperation op = new AsyncOperation { scene = sceneBuildIndex };
+			AsyncOperation op = new AsyncOperation { scene = sceneBuildIndex, frame = Engine.frame };
 			loading.Add(op);
 			return op;
 		}
@@ -125,7 +126,7 @@ namespace UnityEngine.SceneManagement
 		internal static void EndFrame()
 		{
 			foreach (AsyncOperation op in loading.ToArray())
-				if (op.allow)
+				if (op.allow && op.frame < Engine.frame)
 				{
 					loading.Remove(op);
 					op.allowSceneActivation = true;
