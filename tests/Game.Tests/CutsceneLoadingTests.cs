@@ -38,4 +38,18 @@ public class CutsceneLoadingTests : SceneTest
 		Assert.Equal(new[] { 1, 2, 0 }, EngineHost.Scenes);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	[Fact]
+	public void ReopeningTheMenuDropsAPendingLoad()
+	{
+		MenuManager menu = Wire(New<MenuManager>("Menu"));
+		EngineHost.Load();
+		menu.Play1Cut();
+		EngineHost.Frame();
+		menu.gameObject.SetActive(false);
+		menu.gameObject.SetActive(true);
+		EngineHost.Run(2f);
+		Assert.False(menu.fadeToBlackPanel.activeInHierarchy);
+		Assert.Empty(EngineHost.Scenes);
+	}
 }
