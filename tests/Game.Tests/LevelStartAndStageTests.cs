@@ -11,11 +11,14 @@ public class LevelStartAndStageTests : SceneTest
 {
 	GGMovement gg;
 	Flag flag;
+	Aud aud;
+	MainLevel level;
+	Coins[] coins;
 
 	/// <summary>A level of two stages, stage 0 shown: each its Stage, Flag and markers, stage 1 one hundred units on.</summary>
 	MainLevel BuildLevel(GameObject parent = null)
 	{
-		BuildAud();
+		aud = BuildAud();
 		gg = BuildHero(3, 0);
 		gg.goTotem = null;
 		MainLevel main = Wire(New<MainLevel>("Level", parent));
@@ -128,5 +131,99 @@ public class LevelStartAndStageTests : SceneTest
 		Assert.DoesNotContain(new[] { manager.lev1, manager.lev2, manager.lev3, manager.lev4, manager.lev5, manager.lev6 }, l => EngineHost.ActiveSelf(l.gameObject));
 		Assert.False(EngineHost.ActiveSelf(manager.backDay) || EngineHost.ActiveSelf(manager.backEvening) || EngineHost.ActiveSelf(manager.backNight));
 		Assert.Empty(EngineHost.Errors);
+	}
+
+	/// <summary>The level with two coins on stage 0 and the StopTrig of stage 1, started at stage 0.</summary>
+	StopTrig BuildStages()
+	{
+		MainLevel main = level = BuildLevel();
+		coins = new Coins[2];
+		for (int i = 0; i < 2; i++)
+		{
+			coins[i] = Wire(New<Coins>("Coin" + i, main.stages[0]));
+			coins[i].flagscr = flag;
+		}
+		StopTrig stop = New<StopTrig>("StopTrig", main.stages[1]);
+		stop.ggmove = gg;
+		stop.stage = main.scripts[1];
+		stop.previousStage = main.stages[0];
+		EngineHost.Frame();
+		return stop;
+	}
+
+	[Fact]
+	public void ClearedFlagSendsTheHeroOnAndTheStopTriggerStartsTheNextStage()
+	{
+		StopTrig stop = BuildStages();
+		EngineHost.Trigger(coins[0].gameObject, gg.gameObject);
+		Assert.Equal("1", EngineHost.Text(flag.coinsLabel));
+		EngineHost.Trigger(coins[1].gameObject, gg.gameObject);
+		Assert.Equal("0", EngineHost.Text(flag.coinsLabel));
+		Assert.False(flag.ready);
+		flag.MinusEnemy();
+		Assert.Equal("0", EngineHost.Text(flag.enemiesLabel));
+		Assert.True(flag.ready && flag.uiFlag.activeInHierarchy);
+		Assert.Contains(aud.flagsparcles, Clips(aud.other));
+		Assert.Equal(new[] { aud.readyflag }, Clips(aud.gg));
+
+		EngineHost.Trigger(flag.gameObject, gg.gameObject);
+		Assert.Equal(new[] { Appodeal.INTERSTITIAL }, Appodeal.Requests);
+		Assert.True(flag.anim.GetBool("clear"));
+		Assert.True(stop.gameObject.activeInHierarchy);
+		Assert.True(gg.cameraScript.cat);
+		Assert.True(gg.notfree && gg.movin);
+		Assert.Equal(1, gg.goright);
+
+		EngineHost.Frame();
+		EngineHost.Trigger(stop.gameObject, gg.gameObject);
+		Assert.False(flag.gameObject.activeInHierarchy);
+		Assert.Equal(1, level.stage);
+		Assert.Equal(109.5f, gg.cameraScript.limXmin);
+		Assert.False(gg.cameraScript.cat);
+		Assert.Equal(92f, gg.minX);
+		Assert.False(gg.notfree || gg.movin);
+		Assert.Equal(0, gg.goright);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TakenCoinCountsOnceAndFlagAndStopWaitForTheirTurn()
+	{
+		StopTrig stop = BuildStages();
+		EngineHost.Trigger(coins[0].gameObject, gg.gameObject);
+		EngineHost.Trigger(coins[0].gameObject, gg.gameObject);
+		Assert.Equal(1, flag.curcoins);
+		Assert.Equal(new[] { aud.getcoin }, Clips(aud.other));
+		EngineHost.Run(1.1f);
+		Assert.False(coins[0].gameObject.activeInHierarchy);
+
+		flag.MinusEnemy();
+		EngineHost.Trigger(flag.gameObject, gg.gameObject);
+		Assert.Empty(Appodeal.Requests);
+		Assert.False(flag.anim.GetBool("clear"));
+		Assert.False(stop.gameObject.activeInHierarchy || gg.notfree || gg.movin);
+
+		level.stages[1].SetActive(true);
+		EngineHost.Trigger(stop.gameObject, gg.gameObject);
+		Assert.True(flag.gameObject.activeInHierarchy);
+		Assert.Equal(0, level.stage);
+	}
+
+	[Fact]
+	public void DeadHeroIsRefusedAndNoAdFlagSkipsTheInterstitial()
+	{
+		StopTrig stop = BuildStages();
+		flag.nOaD = true;
+		flag.MinusCoin();
+		flag.MinusCoin();
+		flag.MinusEnemy();
+		gg.dead = true;
+		EngineHost.Trigger(flag.gameObject, gg.gameObject);
+		Assert.False(stop.gameObject.activeInHierarchy);
+
+		gg.dead = false;
+		EngineHost.Trigger(flag.gameObject, gg.gameObject);
+		Assert.Empty(Appodeal.Requests);
+		Assert.True(stop.gameObject.activeInHierarchy && gg.movin);
 	}
 }
