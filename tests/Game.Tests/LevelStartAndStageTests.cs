@@ -20,7 +20,7 @@ public class LevelStartAndStageTests : SceneTest
 	{
 		aud = BuildAud();
 		gg = BuildHero(3, 0);
-		gg.goTotem = null;
+		gg.goTotem = null; // Wire gave it an object; a scene starts with no totem reached.
 		MainLevel main = Wire(New<MainLevel>("Level", parent));
 		main.scrGG = gg;
 		main.scrUI = Wire(New<UIscript>("UI"));
