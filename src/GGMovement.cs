@@ -698,7 +698,7 @@ public class GGMovement : MonoBehaviour
 					anim.SetBool("damage", true);
 					Death();
 				}
-				if (health == 1)
+				else if (health == 1)
 				{
 					bonesPS.transform.position = this.transform.position;
 					bonesPS.transform.rotation = Quaternion.identity;
@@ -824,7 +824,7 @@ public class GGMovement : MonoBehaviour
 				anim.SetBool("damage", true);
 				Death();
 			}
-			if (health == 1)
+			else if (health == 1)
 			{
 				bonesPS.transform.position = this.transform.position;
 				bonesPS.transform.rotation = Quaternion.identity;
