@@ -135,6 +135,13 @@ namespace UnityEngine
 			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
 
+		// The engine keeps a transform's rotation a unit quaternion, whatever the script assigns.
+		internal static Quaternion Normalized(Quaternion q)
+		{
+			float m = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+			return m > 0f ? new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m) : identity;
+		}
+
 		internal static Quaternion Mul(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(

@@ -151,7 +151,7 @@ namespace UnityEngine
 		}
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-		public Quaternion rotation { get { return rot; } set { rot = value; } }
+		public Quaternion rotation { get { return rot; } set { rot = Quaternion.Normalized(value); } }
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
 
 		public Vector3 right
