@@ -76,6 +76,24 @@ public class HeroDamageTests : SceneTest
 	}
 
 	[Fact]
+	public void HurtHeroIsHeldUntilTheDamageAnimationEnds()
+	{
+		Hero(0, 2);
+		MovementControl mc = New<MovementControl>("Sprite", gg.gameObject);
+		mc.ggmove = gg;
+		EngineHost.Collide(gg.gameObject, Tagged("enemy"));
+		gg.SetMovePozitive();
+		gg.Jumping();
+		EngineHost.Frame();
+		Assert.Equal(new Vector2(-10, 0), gg.rigidbody2D.velocity);
+		Assert.DoesNotContain(Aud._jump, Clips(Aud.s_gg));
+		EngineHost.Send(mc.gameObject, "SetHittedAndDSamagedFalse");
+		Assert.False(gg.hitted || gg.anim.GetBool("damage"));
+		EngineHost.Frame();
+		Assert.Equal(10f, gg.rigidbody2D.velocity.x);
+	}
+
+	[Fact]
 	public void RockAtHealthTwoLeavesTheHeroAliveAtOne()
 	{
 		Hero(1, 2);
