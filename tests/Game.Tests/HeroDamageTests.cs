@@ -10,13 +10,15 @@ sealed class Spawned : MonoBehaviour
 	void Awake() { All.Add(gameObject); }
 }
 
-/// <summary>J15: hurt hits, instant deaths, death_floor and the fast fall (GGMovement).</summary>
-public class HeroDamageTests : SceneTest
+/// <summary>
+/// Base of the hero's tests: the sound hub and the hero on ground, his thrown-gear prefab waiting inactive with a body,
+/// the sprite it carries and the Spawned marker; one frame run.
+/// </summary>
+public abstract class HeroTest : SceneTest
 {
-	GGMovement gg;
+	protected readonly GGMovement gg;
 
-	/// <summary>The hero with gear state and health; his thrown-gear prefab waits inactive and carries the sprite.</summary>
-	void Hero(float state, int health)
+	protected HeroTest()
 	{
 		Spawned.All.Clear();
 		BuildAud();
@@ -26,16 +28,29 @@ public class HeroDamageTests : SceneTest
 		Add<Spawned>(gg.gearthrow);
 		gg.sprGearThrow = Add<SpriteRenderer>(gg.gearthrow);
 		EngineHost.Frame();
-		gg.anim.SetFloat("state", state);
-		gg.health = health;
 	}
 
-	static GameObject Tagged(string tag, float x = 1)
+	protected Rigidbody2D rb => gg.rigidbody2D;
+
+	protected float State { get => gg.anim.GetFloat("state"); set => gg.anim.SetFloat("state", value); }
+
+	/// <summary>An object with the tag and a collider at (x, 0).</summary>
+	protected static GameObject Tagged(string tag, float x = 1)
 	{
 		GameObject go = Obj(tag, x, 0);
 		go.tag = tag;
 		Add<BoxCollider2D>(go);
 		return go;
+	}
+}
+
+/// <summary>J15: hurt hits, instant deaths, death_floor and the fast fall (GGMovement).</summary>
+public class HeroDamageTests : HeroTest
+{
+	void Hero(float state, int health)
+	{
+		State = state;
+		gg.health = health;
 	}
 
 	int Sounds(string prefix) => Clips(Aud.s_gg).Count(c => EngineHost.Name(c).StartsWith(prefix));
@@ -48,13 +63,13 @@ public class HeroDamageTests : SceneTest
 		EngineHost.Collide(gg.gameObject, enemy);
 		Assert.Equal(1, gg.health);
 		Assert.True(gg.hitted && gg.anim.GetBool("damage"));
-		Assert.Equal(-10f, gg.rigidbody2D.velocity.x);
+		Assert.Equal(-10f, rb.velocity.x);
 		Assert.Equal(1, Sounds("damage"));
-		Assert.Equal(0f, gg.anim.GetFloat("state"));
+		Assert.Equal(0f, State);
 		Assert.False(gg.dead);
 		Assert.Empty(Spawned.All);
 
-		gg.anim.SetFloat("state", 4);
+		State = 4;
 		EngineHost.Collide(gg.gameObject, enemy);
 		Assert.True(gg.dead && gg.anim.GetBool("dead"));
 		Assert.True(gg.paneldeath.activeInHierarchy);
@@ -85,12 +100,12 @@ public class HeroDamageTests : SceneTest
 		gg.SetMovePozitive();
 		gg.Jumping();
 		EngineHost.Frame();
-		Assert.Equal(new Vector2(-10, 0), gg.rigidbody2D.velocity);
+		Assert.Equal(new Vector2(-10, 0), rb.velocity);
 		Assert.DoesNotContain(Aud._jump, Clips(Aud.s_gg));
 		EngineHost.Send(mc.gameObject, "SetHittedAndDSamagedFalse");
 		Assert.False(gg.hitted || gg.anim.GetBool("damage"));
 		EngineHost.Frame();
-		Assert.Equal(10f, gg.rigidbody2D.velocity.x);
+		Assert.Equal(10f, rb.velocity.x);
 	}
 
 	[Fact]
@@ -153,7 +168,7 @@ public class HeroDamageTests : SceneTest
 		Assert.Equal("DeathFall", EngineHost.State(gg.anim));
 		Assert.True(gg.cameraScript.deadfall);
 		Assert.Equal(0, gg.health);
-		Assert.Equal(0f, gg.anim.GetFloat("state"));
+		Assert.Equal(0f, State);
 		Assert.Equal(new[] { Aud._deathfall }, Clips(Aud.s_gg).Skip(1));
 		Assert.Equal(gg._8Torch, Assert.Single(Spawned.All).GetComponent<SpriteRenderer>().sprite);
 		Assert.True(gg.gameObject.activeInHierarchy);
@@ -163,7 +178,7 @@ public class HeroDamageTests : SceneTest
 	public void FastFallKillsOnLanding()
 	{
 		Hero(0, 2);
-		gg.rigidbody2D.velocity = new Vector2(0, -60);
+		rb.velocity = new Vector2(0, -60);
 		EngineHost.Frame();
 		Assert.Equal(0, gg.health);
 		Assert.True(gg.cameraScript.deadfall);

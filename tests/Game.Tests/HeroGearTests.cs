@@ -3,27 +3,13 @@ using UnityEngine;
 namespace Game.Tests;
 
 /// <summary>J14: gear and pickups (GetGear, GetPoison, FirePotion, GearThrowAway, jetpack 10, raptor 11, rocket 12).</summary>
-public class HeroGearTests : SceneTest
+public class HeroGearTests : HeroTest
 {
-	GGMovement gg;
-	Rigidbody2D rb;
-
 	public HeroGearTests()
 	{
-		Spawned.All.Clear();
-		BuildAud();
-		gg = BuildHero();
-		rb = gg.rigidbody2D;
-		gg.gearthrow.SetActive(false);
-		Add<Rigidbody2D>(gg.gearthrow);
-		Add<Spawned>(gg.gearthrow);
-		gg.sprGearThrow = Add<SpriteRenderer>(gg.gearthrow);
 		gg._11raptor = Obj("raptor", gg.gearthrow);
 		gg._11raptor.SetActive(false);
-		EngineHost.Frame();
 	}
-
-	float State { get => gg.anim.GetFloat("state"); set => gg.anim.SetFloat("state", value); }
 
 	GetGear Pickup(float state, int health)
 	{

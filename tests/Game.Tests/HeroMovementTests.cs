@@ -3,23 +3,11 @@ using UnityEngine;
 namespace Game.Tests;
 
 /// <summary>J12: run, jump, slide and the springboard (GGMovement UI input, Jumper).</summary>
-public class HeroMovementTests : SceneTest
+public class HeroMovementTests : HeroTest
 {
-	GGMovement gg;
-	Rigidbody2D rb;
-
-	void Hero(float y = 0)
-	{
-		BuildAud();
-		gg = BuildHero(0, y);
-		rb = gg.rigidbody2D;
-		EngineHost.Frame();
-	}
-
 	[Fact]
 	public void HeroRunsJumpsSlidesAndBounces()
 	{
-		Hero();
 		Assert.True(gg.isGrounded);
 		gg.SetMovePozitive();
 		EngineHost.Frame();
@@ -71,7 +59,6 @@ public class HeroMovementTests : SceneTest
 	[Fact]
 	public void NoJumpOrSlideInTheAir()
 	{
-		Hero();
 		gg.transform.position = new Vector3(0, 20, 0);
 		EngineHost.Frame();
 		Assert.False(gg.isGrounded);
@@ -86,7 +73,6 @@ public class HeroMovementTests : SceneTest
 	[Fact]
 	public void NotfreeHeroIgnoresInputAndStandsStill()
 	{
-		Hero();
 		gg.notfree = true;
 		gg.SetMovePozitive();
 		gg.Jumping();
@@ -103,7 +89,6 @@ public class HeroMovementTests : SceneTest
 	[Fact]
 	public void SlideHoldsOffRunInputAndDoesNotRestart()
 	{
-		Hero();
 		gg.Sliding();
 		gg.SetMoveNegative();
 		EngineHost.Frame();
@@ -117,7 +102,6 @@ public class HeroMovementTests : SceneTest
 	[Fact]
 	public void SpringboardDoesNotBounceADeadHero()
 	{
-		Hero();
 		Jumper jumper = Wire(New<Jumper>("Jumper"));
 		jumper.ggmove = gg;
 		EngineHost.Frame();

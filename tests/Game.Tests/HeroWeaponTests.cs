@@ -3,16 +3,12 @@ using UnityEngine;
 namespace Game.Tests;
 
 /// <summary>J13: attack and thrown weapons (Hitting, MovementControl, SpearFly/TreeStuck, TomFly, DroticInstance/DroticFly).</summary>
-public class HeroWeaponTests : SceneTest
+public class HeroWeaponTests : HeroTest
 {
-	GGMovement gg;
-	GameObject prefabs;
+	readonly GameObject prefabs;
 
 	public HeroWeaponTests()
 	{
-		Spawned.All.Clear();
-		BuildAud();
-		gg = BuildHero();
 		prefabs = Obj("Prefabs");
 		prefabs.SetActive(false);
 	}
@@ -36,14 +32,6 @@ public class HeroWeaponTests : SceneTest
 		fly.speedFlyX = 1000;
 		fly.speedFlyY = 100;
 		fly.spearStuck = Obj("spearStuck", prefabs);
-		return go;
-	}
-
-	static GameObject Tagged(string tag)
-	{
-		GameObject go = Obj(tag, 3, 0);
-		go.tag = tag;
-		Add<BoxCollider2D>(go);
 		return go;
 	}
 
