@@ -8,6 +8,7 @@ public class WorldStagesTests : SceneTest
 {
 	GGMovement hero;
 	MonoBehaviour world;
+	Aud aud;
 
 	static object Get(object o, string field) => o.GetType().GetField(field).GetValue(o);
 
@@ -70,7 +71,7 @@ public class WorldStagesTests : SceneTest
 
 	void BuildWorld(Type type, int stage)
 	{
-		BuildAud();
+		aud = BuildAud();
 		hero = BuildHero();
 		world = AddType(Obj("World"), type);
 		Set(world, "stage", stage);
@@ -159,5 +160,79 @@ public class WorldStagesTests : SceneTest
 		EngineHost.Trigger(stop.gameObject, hero.gameObject, "Stay");
 		Assert.Equal(1, Get(world, "stage"));
 		Assert.True(On(s1.gameObject));
+	}
+
+	MonoBehaviour BossStage(Type type, Type bossType, string bossField, float x, bool active = true)
+	{
+		MonoBehaviour boss = Stage(type, 6, x, active);
+		GameObject go = Obj(bossType.Name);
+		go.SetActive(false);
+		Set(boss, bossField, AddType(go, bossType));
+		Set(boss, "timer", 1f);
+		((GameObject)Get(boss, "skipImage")).SetActive(false);
+		return boss;
+	}
+
+	static void Tap(string button)
+	{
+		EngineHost.Press(button);
+		EngineHost.Frame();
+		EngineHost.Release(button);
+	}
+
+	bool Shown(MonoBehaviour s, string field) => On((GameObject)Get(s, field));
+
+	[Theory]
+	[InlineData(typeof(C_Swamp), typeof(C_Stage), typeof(C_Stop_Trigger), typeof(C_Stage_Boss), typeof(Chuck), "chuckscr", "stage", "animChuck", 3)]
+	[InlineData(typeof(D_Jungle), typeof(D_Stage), typeof(D_StopTrigger), typeof(D_Stage_Boss), typeof(WicliPucly), "wiscr", "state", "animWi", 3)]
+	[InlineData(typeof(E_Winter), typeof(E_Stage), typeof(E_Stop_Trigger), typeof(E_Stage_Boss), typeof(Tez), "tezScr", "state", "animTez", 5)]
+	[InlineData(typeof(F_Hell), typeof(F_Stage), typeof(F_Stop_Trigger), typeof(F_Stage_Boss), typeof(AhPuch), "ahScr", "state", "animAh", 3)]
+	public void BossStageTalksThenStartsTheFight(Type worldType, Type stageType, Type triggerType, Type bossStageType,
+		Type bossType, string bossField, string stateField, string animField, int fightStep)
+	{
+		BuildWorld(worldType, 5);
+		AudioClip level = aud.music.clip = Asset<AudioClip>("level music");
+		MonoBehaviour s5 = Stage(stageType, 5, 0), boss = BossStage(bossStageType, bossType, bossField, 60, false);
+		MonoBehaviour stop = Trigger(triggerType, s5, boss, 6, 45);
+		object bossScr = Get(boss, bossField);
+		Animator bossAnim = (Animator)Get(boss, animField);
+		Wire(world);
+		EngineHost.Frame();
+		Set(bossScr, stateField, 7);
+
+		WalkInto(s5, boss, stop);
+		Assert.Equal(6, Get(world, "stage"));
+		Assert.Equal(45f, hero.transform.position.x);
+		Assert.True(hero.notfree);
+		Assert.False(hero.movin);
+		Assert.False(Shown(boss, "flagUI"));
+		Assert.Equal(0, Get(bossScr, stateField));
+		// Boss music: Aud.ToBossMucic swaps the level music for the looping boss clip.
+		Assert.NotEqual(level, aud.music.clip);
+		Assert.True(EngineHost.Playing(aud.music) && EngineHost.Loop(aud.music));
+
+		// Refused: Jump during the countdown, Fire3 while the skip image is hidden.
+		EngineHost.Press("Fire3");
+		Tap("Jump");
+		EngineHost.Release("Fire3");
+		Assert.Equal(0, Get(boss, "numofSpeech"));
+		EngineHost.Run(1.1f);
+		Assert.Equal(1, Get(boss, "numofSpeech"));
+		Assert.True(Shown(boss, "panelDial_1") && Shown(boss, "skipImage"));
+		Tap("Jump");
+		Assert.False(Shown(boss, "panelDial_1"));
+		EngineHost.Run(1.1f);
+		Assert.True(Shown(boss, "panelDial_2"));
+		Tap("Fire3");
+		Assert.False(Shown(boss, "panelDial_2"));
+		EngineHost.Run(1.1f);
+
+		Assert.Equal(fightStep, Get(boss, "numofSpeech"));
+		Assert.False(hero.notfree);
+		Assert.False(Shown(boss, "skipImage"));
+		Assert.Equal(1, Get(bossScr, stateField));
+		Assert.Equal(1, EngineHost.Integer(bossAnim, "state"));
+		AssertStageSet(boss, 60);
+		Assert.Empty(EngineHost.Errors);
 	}
 }
