@@ -62,7 +62,7 @@ public class WorldStagesTests : SceneTest
 		Add<BoxCollider2D>(t.gameObject);
 		Set(t, "ggmove", hero);
 		Set(t, "camscript", hero.cameraScript);
-		Set(t, n == 6 ? "stage6" : "stage" + n, to);
+		Set(t, "stage" + Math.Min(n, 6), to);
 		Set(t, "stageOFSTOPTRIG", n);
 		Set(t, "previousStage", from.gameObject);
 		Set(t, "previousBOX", Get(from, "box"));
@@ -233,6 +233,100 @@ public class WorldStagesTests : SceneTest
 		Assert.Equal(1, Get(bossScr, stateField));
 		Assert.Equal(1, EngineHost.Integer(bossAnim, "state"));
 		AssertStageSet(boss, 60);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	// Talks through to the fight: the first panel, then Fire3 and the countdown.
+	void SkipToFight()
+	{
+		EngineHost.Frame();
+		EngineHost.Run(1.1f);
+		Tap("Fire3");
+		EngineHost.Run(1.1f);
+	}
+
+	[Fact]
+	public void WinterFightTiltsPlatformsAndTheSecondTalkEndsInTheOutro()
+	{
+		BuildWorld(typeof(E_Winter), 6);
+		E_Stage_Boss boss = (E_Stage_Boss)BossStage(typeof(E_Stage_Boss), typeof(Tez), "tezScr", 0);
+		MonoBehaviour stop = Trigger(typeof(E_Stop_Trigger), boss, boss, 7, 10);
+		Wire(world);
+		SkipToFight();
+		Assert.Equal(5, boss.numofSpeech);
+		Assert.Equal(343f, boss.rotPlat1.transform.rotation.eulerAngles.z, 3);
+		Assert.Equal(17f, boss.rotPlat2.transform.rotation.eulerAngles.z, 3);
+		Assert.True(boss.par1.isPlaying && boss.par2.isPlaying && boss.flakes1.isPlaying && boss.flakes2.isPlaying);
+		Assert.Contains(new KeyValuePair<AudioClip, float>(aud.endplatform, 0.7f), EngineHost.Played(aud.other));
+		// Step 5 has no panel: Jump in the fight does nothing.
+		Tap("Jump");
+		EngineHost.Run(1.1f);
+		Assert.Equal(5, boss.numofSpeech);
+
+		WalkInto(boss, boss, stop);
+		Assert.Equal(6, boss.numofSpeech);
+		Assert.True(On(boss.panelDial_5) && On(boss.skipImage));
+		Assert.False(hero.movin);
+		Tap("Fire3");
+		Assert.False(On(boss.panelDial_5));
+		EngineHost.Run(1.1f);
+		Assert.Equal(7, boss.numofSpeech);
+		Assert.Equal(5, EngineHost.Integer(boss.animTez, "state"));
+		Assert.False(On(boss.skipImage));
+
+		EngineHost.Press(KeyCode.R);
+		EngineHost.Frame();
+		Assert.Equal(0, boss.numofSpeech);
+		Assert.Equal(Quaternion.identity, boss.rotPlat1.transform.rotation);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void HellTalkGoesOnAfterTheFightThroughMaisToTheEnd()
+	{
+		BuildWorld(typeof(F_Hell), 6);
+		F_Stage_Boss boss = (F_Stage_Boss)BossStage(typeof(F_Stage_Boss), typeof(AhPuch), "ahScr", 0);
+		MonoBehaviour stop = Trigger(typeof(F_Stop_Trigger), boss, boss, 7, 10);
+		Mais mais = Add<Mais>(boss.mais);
+		mais.scr = boss;
+		Wire(world);
+		SkipToFight();
+		Assert.Equal(3, boss.numofSpeech);
+		Assert.Equal(4f, hero.cameraScript.yshift);
+		// Refused: the skip button in the fight neither talks on nor leaves.
+		boss.SkipDialog();
+		EngineHost.Run(1.1f);
+		Assert.Equal(3, boss.numofSpeech);
+
+		WalkInto(boss, boss, stop);
+		Assert.True(On(boss.panelDial_3) && On(boss.blabla));
+		Assert.Equal(-6f, hero.cameraScript.xshift);
+		Assert.Equal(5f, hero.cameraScript.yshift);
+		Assert.Equal(-1f, hero.transform.localScale.x);
+		Tap("Jump");
+		EngineHost.Run(1.1f);
+		Assert.True(On(boss.panelDial_4));
+		Tap("Jump");
+		EngineHost.Run(1.1f);
+		Assert.True(On(boss.mais));
+		Assert.False(On(boss.blabla));
+		Tap("Jump");
+		EngineHost.Run(1.1f);
+		Assert.Equal(6, boss.numofSpeech);
+
+		mais.NewDi();
+		Assert.True(On(boss.panelDial_5));
+		Tap("Jump");
+		EngineHost.Run(1.1f);
+		Assert.True(On(boss.panelDial_6));
+		Tap("Jump");
+		EngineHost.Run(1.1f);
+		Assert.Equal(9, boss.numofSpeech);
+		Assert.True(boss.end && On(boss.panelEnd));
+		Assert.Equal("Flowers", EngineHost.State(boss.anim));
+		Assert.Empty(EngineHost.Scenes);
+		boss.SkipDialog();
+		Assert.Equal(new[] { 0 }, EngineHost.Scenes);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
