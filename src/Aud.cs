@@ -25,6 +25,7 @@ public class Aud : MonoBehaviour {
 	public AudioClip flowers;
 	public AudioClip pause_restart;
 	public AudioClip win;
+	public AudioClip boss;
 	public static AudioClip _flowers;
 	/// <summary>
 	/// Only the clips copied in Awake get a value here. The others stay null unless assigned from
@@ -216,6 +217,7 @@ public class Aud : MonoBehaviour {
 		_flowers = flowers;
 		_pause_restart = pause_restart;
 		_win = win;
+		_boss = boss;
 
 		_blabla = blabla;
 		_jump = jump;
