@@ -41,7 +41,7 @@ public class Totem : MonoBehaviour
             {
                 shine.enabled = true;
                 psFire.Play();
-                spren.color = startColor;
+                spren.color = activeColor;
 
                 scrHunahpu.goTotem = gameObject;
                 scrHunahpu.scrTotem = this;
