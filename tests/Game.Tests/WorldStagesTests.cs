@@ -99,9 +99,9 @@ public class WorldStagesTests : SceneTest
 	public void WorldAStagesHandOnRestartAndStageEightStartsBossMusic()
 	{
 		BuildWorld<A_Flowers_Tutor, StopCutTrigger>(3, 8, 3);
+		// Aud leaves _boss unset (its mend is another job's); a mended hub's Awake overwrites this with its own clip.
+		Aud._boss = Asset<AudioClip>("boss");
 		EngineHost.Load();
-		// Aud._boss is set by the hub once its own mend lands; until then the scene gives it here.
-		Aud._boss ??= Asset<AudioClip>("boss");
 		EngineHost.Frame();
 		AssertStage(3, new Vector3(3, 0, 0));
 
