@@ -106,6 +106,7 @@ public class TonatiuTests : SceneTest
 		Assert.InRange(rock.transform.position.x, -3f, 7.2f);
 		EngineHost.Collide(rock.gameObject, floor);
 		Assert.False(EngineHost.Enabled(rock.sprrender) || EngineHost.Enabled(rock.boxcol));
+		Assert.True(EngineHost.Kinematic(rock.rb));
 
 		EngineHost.Run(1.6f);
 		Assert.Equal(2, boss.stage);

@@ -195,7 +195,7 @@ public class WorldStagesTests : SceneTest
 		Assert.False(gg.cameraScript.cat);
 		Assert.Equal(3f, gg.cameraScript.yshift);
 		Assert.False(EngineHost.Enabled(plat.sprite) || EngineHost.Enabled(plat.boxcol));
-		Assert.True(plat.particles.isPlaying);
+		Assert.True(plat.particles.isPlaying && EngineHost.Kinematic(plat.rb));
 
 		// (xshift, yshift, damping) each stage leaves the camera with; 9 is the flags' cutscene shift.
 		float[,] cam = { { 9, 9, 0.25f }, { 9, 9, 0.25f }, { 9, 9, 0.25f }, { 0, 4, 0.1f }, { 0, -2, 0.1f }, { 0, 3, 0.25f } };
