@@ -139,5 +139,6 @@ namespace UnityEngine
 		public static float Gravity(Rigidbody2D rb) { return rb.gravity; }
 		public static bool IsTrigger(Collider2D c) { return c.trigger; }
 		public static Vector2 TextureOffset(Renderer r) { return r.material.offset; }
+		public static bool Kinematic(Rigidbody2D rb) { return rb.kinematic; }
 	}
 }
