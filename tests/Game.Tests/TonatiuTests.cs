@@ -57,8 +57,6 @@ public class TonatiuTests : SceneTest
 		Add<BoxCollider2D>(club = Obj("Club"));
 		club.tag = "hit2";
 		EngineHost.Seed(3);
-		// Aud leaves _boss unset (its mend is another job's); a mended hub's Awake overwrites this with its own clip.
-		Aud._boss = Asset<AudioClip>("boss");
 		EngineHost.Load();
 		EngineHost.Frame();
 	}
@@ -91,7 +89,7 @@ public class TonatiuTests : SceneTest
 		Assert.True(gg.notfree);
 		Assert.Equal(new Vector3(2, 0, 0), gg.transform.position);
 		Assert.False(stage.flagUI.activeInHierarchy);
-		Assert.Equal(new[] { Aud._boss }, Clips(aud.music));
+		Assert.Equal(new[] { aud.boss }, Clips(aud.music));
 		Assert.Equal(0, boss.stage);
 
 		ToTheFight();

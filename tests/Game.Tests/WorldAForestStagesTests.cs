@@ -99,14 +99,12 @@ public class WorldAForestStagesTests : SceneTest
 	public void WorldAStagesHandOnRestartAndStageEightStartsBossMusic()
 	{
 		BuildWorld<A_Flowers_Tutor, StopCutTrigger>(3, 8, 3);
-		// Aud leaves _boss unset (its mend is another job's); a mended hub's Awake overwrites this with its own clip.
-		Aud._boss = Asset<AudioClip>("boss");
 		EngineHost.Load();
 		EngineHost.Frame();
 		AssertStage(3, new Vector3(3, 0, 0));
 
 		for (int k = 4; k <= 8; k++) HandOn(k);
-		Assert.Equal(new[] { Aud._boss }, Clips(aud.music));
+		Assert.Equal(new[] { aud.boss }, Clips(aud.music));
 		Assert.True(EngineHost.Loop(aud.music));
 		Assert.Equal(3f, gg.cameraScript.yshift);
 

@@ -191,7 +191,7 @@ public class WorldStagesTests : SceneTest
 		Type bossType, string bossField, string stateField, string animField, int fightStep)
 	{
 		BuildWorld(worldType, 5);
-		AudioClip level = aud.music.clip = Asset<AudioClip>("level music");
+		aud.music.clip = Asset<AudioClip>("level music");
 		MonoBehaviour s5 = Stage(stageType, 5, 0), boss = BossStage(bossStageType, bossType, bossField, 60, false);
 		MonoBehaviour stop = Trigger(triggerType, s5, boss, 6, 45);
 		object bossScr = Get(boss, bossField);
@@ -208,7 +208,7 @@ public class WorldStagesTests : SceneTest
 		Assert.False(Shown(boss, "flagUI"));
 		Assert.Equal(0, Get(bossScr, stateField));
 		// Boss music: Aud.ToBossMucic swaps the level music for the looping boss clip.
-		Assert.NotEqual(level, aud.music.clip);
+		Assert.Same(aud.boss, aud.music.clip);
 		Assert.True(EngineHost.Playing(aud.music) && EngineHost.Loop(aud.music));
 
 		// Refused: Jump during the countdown, Fire3 while the skip image is hidden.
