@@ -143,8 +143,8 @@ public class SmallIndian : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.gameObject.tag == "hit1" || col.gameObject.tag == "hit2" || col.gameObject.tag == "hit3" || col.gameObject.tag == "hit4" ||
-            col.gameObject.tag == "hit5" || col.gameObject.tag == "deathup")
+        if (col.gameObject.tag == "hit1" || col.gameObject.tag == "hit2" || col.gameObject.tag == "hit3" ||
+            col.gameObject.tag == "deathup")
         {
             Death(1);
         }
