@@ -105,5 +105,7 @@ namespace UnityEngine
 		public static List<KeyValuePair<AudioClip, float>> Played(AudioSource s) { return s.played; }
 		public static float Gravity(Rigidbody2D rb) { return rb.gravity; }
 		public static bool IsTrigger(Collider2D c) { return c.trigger; }
+		public static bool Kinematic(Rigidbody2D rb) { return rb.kinematic; }
+		public static List<GameObject> Named(string name) { return Engine.objects.FindAll(o => o.name == name); }
 	}
 }
