@@ -111,11 +111,13 @@ public class SwampPriestTests : SceneTest
 	[Fact]
 	public void SwampPriestTeleportsOnFire1OnlyInState7WhileAlive()
 	{
+		BuildAud();
 		SwampPriest sp = Wire(New<SwampPriest>("SwampPriest"));
 		sp.left.transform.position = new Vector3(-5, 0, 0);
 		sp.right.transform.position = new Vector3(5, 0, 0);
 		sp.priestscr = Wire(New<Priest>("Priest", sp.swamppriest));
 		sp.priestscr.swamppriest = true;
+		sp.priestscr.flagscr = Wire(New<Flag>("Flag"));
 		sp.vol = 0.4f;
 		EngineHost.Frame();
 		Assert.Equal(-5f, sp.swamppriest.transform.position.x);
