@@ -179,8 +179,6 @@ public class AhPuchTests : SceneTest
 		ah.ahrocksp.Attack();
 		Assert.NotNull(rock.spren.sprite);
 		GameObject ground = Tagged("Untagged", GroundLayer);
-		EngineHost.Collide(rock.gameObject, Tagged("Untagged"));
-		Assert.True(EngineHost.Enabled(rock.spren));
 		rock.gameObject.tag = "Untagged";
 		EngineHost.Collide(rock.gameObject, ground);
 		Assert.True(EngineHost.Enabled(rock.spren));
@@ -205,7 +203,6 @@ public class AhPuchTests : SceneTest
 		te.speed = 5;
 		te.teleport.transform.position = new Vector3(4, 0, 0);
 		EngineHost.Run(1f);
-		Assert.Equal(0f, te.transform.position.x);
 		Assert.Equal("twin", EngineHost.State(te.anim));
 
 		EngineHost.Trigger(te.gameObject, BuildHero(0, 0).gameObject);

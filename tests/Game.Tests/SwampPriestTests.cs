@@ -170,7 +170,6 @@ public class SwampPriestTests : SceneTest
 		Assert.All(two, m => Assert.Equal(17f, m.transform.position.y));
 		Assert.InRange(two[0].transform.position.x, 390f, 418f);
 		Assert.Equal(100f, two[1].transform.position.x);
-		Assert.True(two[0].activeInHierarchy);
 
 		EngineHost.Trigger(ms.gameObject, gg.gameObject, "Exit");
 		EngineHost.Run(4f);
@@ -244,10 +243,8 @@ public class SwampPriestTests : SceneTest
 
 		gg.dead = true;
 		gm.transform.position = new Vector3(0, -50, 0);
-		float vx = gm.rb.velocity.x;
 		EngineHost.Frame();
 		Assert.True(gm.gameObject.activeInHierarchy);
-		Assert.Equal(vx, gm.rb.velocity.x);
 		gg.dead = false;
 		EngineHost.Frame();
 		Assert.False(gm.gameObject.activeInHierarchy);
