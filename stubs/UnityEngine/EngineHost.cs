@@ -105,5 +105,8 @@ namespace UnityEngine
 		public static List<KeyValuePair<AudioClip, float>> Played(AudioSource s) { return s.played; }
 		public static float Gravity(Rigidbody2D rb) { return rb.gravity; }
 		public static bool IsTrigger(Collider2D c) { return c.trigger; }
+
+		// The live objects of a name, e.g. "rocket(Clone)" for what a script cloned from a template named "rocket".
+		public static List<GameObject> Objects(string name) { return Engine.objects.FindAll(o => o.name == name); }
 	}
 }

@@ -1,0 +1,143 @@
+using System.Reflection;
+using UnityEngine;
+
+namespace Game.Tests;
+
+/// <summary>Scene parts shared by the mechanical chapter's tests.</summary>
+static class Mech
+{
+	/// <summary>A body as a prefab holds it: the script's rigidbody, colliders, renderer and source on its own object.</summary>
+	public static T Own<T>(T script) where T : MonoBehaviour
+	{
+		foreach (FieldInfo f in typeof(T).GetFields())
+			if (f.FieldType == typeof(Rigidbody2D) || typeof(Collider2D).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(SpriteRenderer) || f.FieldType == typeof(AudioSource))
+				f.SetValue(script, typeof(EngineHost).GetMethod("Add").MakeGenericMethod(f.FieldType).Invoke(null, new object[] { script.gameObject }));
+		return script;
+	}
+
+	/// <summary>An inactive template, tagged, waiting for a script to clone it.</summary>
+	public static GameObject Template(GameObject go, string tag = "Untagged")
+	{
+		go.tag = tag;
+		go.SetActive(false);
+		return go;
+	}
+
+	public static Transform At(Transform t, float x, float y)
+	{
+		t.position = new Vector3(x, y, 0);
+		return t;
+	}
+
+	/// <summary>A collider-carrying object with a tag, as a hit or a contact.</summary>
+	public static GameObject Tagged(string tag, int layer = 0)
+	{
+		GameObject go = EngineHost.Create(tag);
+		go.tag = tag;
+		go.layer = layer;
+		EngineHost.Add<BoxCollider2D>(go);
+		return go;
+	}
+
+	public static List<GameObject> Clones(GameObject template) => EngineHost.Objects(EngineHost.Name(template) + "(Clone)");
+}
+
+/// <summary>J33: the Mechanoid boss (Mechanoid, SawMech, SawJumping, RocketBig, RocketSimple, Saw, StopLimitter, Weapon).</summary>
+public class MechanoidTests : SceneTest
+{
+	GGMovement hero;
+	Mechanoid mech;
+	Flag flag;
+
+	void BuildFight()
+	{
+		BuildAud();
+		hero = BuildHero();
+		flag = Wire(New<Flag>("Flag"));
+		flag.enemies = 1;
+		mech = New<Mechanoid>("Mechanoid");
+		mech.rb = Add<Rigidbody2D>(mech.gameObject);
+		mech.ggscr = hero;
+		mech.flag = flag;
+		mech.camscr = hero.cameraScript;
+		mech.noneDamage = new[] { Obj("armour") };
+		mech.oneDamage = new[] { Obj("dented") };
+		mech.twoDamage = new[] { Obj("broken") };
+		mech.bombpref = Mech.Template(Obj("bomb"), "bomb");
+		mech.rockSimplePref = Mech.Template(Wire(Mech.Own(New<RocketSimple>("rocket"))).gameObject);
+		mech.rockBigPref = Mech.Template(Wire(Mech.Own(New<RocketBig>("bigrocket"))).gameObject, "bomb");
+		mech.sawsPref = Mech.Template(Wire(Mech.Own(New<SawMech>("saw"))).gameObject, "saw");
+		mech.sawsJumpPref = Mech.Template(Wire(Mech.Own(New<SawJumping>("jumpsaw"))).gameObject);
+		Wire(mech);
+		Mech.At(mech.startpostransf1, 20, 5);
+		Mech.At(mech.endpos1, 5, 5);
+		Mech.At(mech.startpostransf2, 60, 5);
+		Mech.At(mech.startpostransf3, 100, 5);
+		Mech.At(mech.endpos3, 80, 5);
+		Mech.At(mech.camRightLim2, 70, 0);
+		Mech.At(mech.ggRightLim2, 68, 0);
+		Mech.At(mech.camRightLim3, 120, 0);
+		Mech.At(mech.ggRightLim3, 118, 0);
+		Mech.At(mech.startpostransf4, 100, 10);
+		Mech.At(mech.finalPos, 110, 10);
+		mech.speed1S = 10;
+		mech.timeForFinale = 5;
+		EngineHost.Load();
+	}
+
+	[Fact]
+	public void ThreeStagesOfAttacksAndHitsEndInTheFinale()
+	{
+		BuildFight();
+		EngineHost.Run(4.1f);
+		GameObject bomb = Assert.Single(Mech.Clones(mech.bombpref));
+		Assert.True(bomb.activeInHierarchy);
+		Assert.Equal(mech.bombPosInst.position, bomb.transform.position);
+
+		EngineHost.Collide(mech.gameObject, bomb);
+		Assert.Equal(1, mech.state);
+		Assert.True(EngineHost.ActiveSelf(mech.oneDamage[0]) && !EngineHost.ActiveSelf(mech.noneDamage[0]));
+		EngineHost.Collide(mech.gameObject, bomb);
+		Assert.Equal(2, mech.state);
+		Assert.True(mech.cat);
+		Assert.Equal(70f, hero.cameraScript.limXmax);
+		Assert.Equal(68f, hero.maxX);
+		EngineHost.Collide(mech.gameObject, bomb);
+		Assert.Equal(2, mech.state);
+
+		mech.transform.position = mech.startpostransf2.position;
+		EngineHost.Frame();
+		Assert.Equal(2, mech.numOfScene);
+		Assert.False(mech.cat);
+		Assert.Equal(3, EngineHost.Integer(mech.animWeapon, "weapon"));
+		EngineHost.Run(7.2f);
+		Assert.Equal(5, Mech.Clones(mech.rockSimplePref).Count);
+		Assert.True(Assert.Single(Mech.Clones(mech.rockBigPref)).activeInHierarchy);
+
+		GameObject big = Mech.Clones(mech.rockBigPref)[0];
+		EngineHost.Collide(mech.gameObject, big);
+		EngineHost.Collide(mech.gameObject, big);
+		Assert.Equal(4, mech.state);
+		Assert.Equal(120f, hero.cameraScript.limXmax);
+		Assert.Equal(118f, hero.maxX);
+		Assert.Equal(4, EngineHost.Integer(mech.animWeapon, "weapon"));
+		mech.transform.position = mech.startpostransf3.position;
+		EngineHost.Frame();
+		Assert.Equal(3, mech.numOfScene);
+		EngineHost.Run(4.5f);
+		Assert.Equal(4, Mech.Clones(mech.sawsJumpPref).Count);
+		GameObject saw = Assert.Single(Mech.Clones(mech.sawsPref));
+
+		EngineHost.Collide(mech.gameObject, saw);
+		EngineHost.Collide(mech.gameObject, saw);
+		EngineHost.Collide(mech.gameObject, saw);
+		Assert.Equal(6, mech.state);
+		Assert.True(mech.cat && EngineHost.ActiveSelf(mech.psFire.gameObject));
+		EngineHost.Run(7.5f);
+		Assert.Equal(0, flag.curenemies);
+		Assert.False(EngineHost.ActiveSelf(mech.endWall));
+		Assert.True(EngineHost.ActiveSelf(mech.endMech));
+		Assert.False(EngineHost.ActiveSelf(mech.gameObject));
+		Assert.Empty(EngineHost.Errors);
+	}
+}
