@@ -140,4 +140,174 @@ public class MechanoidTests : SceneTest
 		Assert.False(EngineHost.ActiveSelf(mech.gameObject));
 		Assert.Empty(EngineHost.Errors);
 	}
+	[Fact]
+	public void TouchingTheBossKillsTheHeroAndStopsTheFight()
+	{
+		BuildFight();
+		EngineHost.Collide(mech.gameObject, hero.gameObject);
+		Assert.True(hero.dead);
+		Assert.False(EngineHost.ActiveSelf(hero.gameObject));
+		EngineHost.Run(5f);
+		Assert.Empty(Mech.Clones(mech.bombpref));
+	}
+
+	[Fact]
+	public void AfterThreeBombsTheRayChargesOutAndBack()
+	{
+		BuildFight();
+		EngineHost.Run(19.2f);
+		Assert.Equal(3, Mech.Clones(mech.bombpref).Count);
+		Assert.Equal(2, EngineHost.Integer(mech.animWeapon, "weapon"));
+		EngineHost.Run(0.8f);
+		Assert.True(mech.ray.activeInHierarchy);
+		EngineHost.Run(0.8f);
+		Assert.False(mech.ray.activeInHierarchy);
+
+		mech.transform.position = mech.endpos1.position;
+		EngineHost.Run(2f);
+		Assert.True(mech.ray.activeInHierarchy);
+		mech.transform.position = mech.startpostransf1.position;
+		EngineHost.Frame();
+		Assert.False(mech.ray.activeInHierarchy || mech.firstAttack);
+		Assert.Equal(1, EngineHost.Integer(mech.animWeapon, "weapon"));
+	}
+
+	[Fact]
+	public void StopLimittersMoveTheLeftBoundsOncePerEnable()
+	{
+		BuildFight();
+		Mech.At(mech.camLeftLim2, 40, 0);
+		Mech.At(mech.ggLeftLim3, 90, 0);
+		StopLimitter second = New<StopLimitter>("Limit2");
+		second.mechscr = mech;
+		second.first = true;
+		StopLimitter third = New<StopLimitter>("Limit3");
+		third.mechscr = mech;
+		EngineHost.Load();
+		EngineHost.Trigger(second.gameObject, hero.gameObject);
+		Assert.Equal(40f, hero.cameraScript.limXmin);
+		EngineHost.Trigger(third.gameObject, hero.gameObject);
+		Assert.Equal(90f, hero.minX);
+		hero.cameraScript.limXmin = 0;
+		EngineHost.Trigger(second.gameObject, hero.gameObject);
+		Assert.Equal(0f, hero.cameraScript.limXmin);
+	}
+
+	[Fact]
+	public void GroundedSawRollsLeftUntilItsTimerEnds()
+	{
+		BuildAud();
+		hero = BuildHero();
+		SawMech saw = Wire(Mech.Own(New<SawMech>("saw")));
+		saw.speed = 100;
+		saw.timer = 1;
+		saw.scrGG = hero;
+		EngineHost.Load();
+		EngineHost.Run(0.5f);
+		Assert.Equal(0f, saw.rb.velocity.x);
+		EngineHost.Collide(saw.gameObject, Mech.Tagged("Ground", GroundLayer));
+		Assert.True(EngineHost.Playing(saw.sor));
+		EngineHost.Run(0.5f);
+		Assert.True(saw.rb.velocity.x < 0);
+		EngineHost.Run(0.6f);
+		Assert.False(saw);
+	}
+
+	[Fact]
+	public void DeflectedSawSparesTheHeroAndStopsRolling()
+	{
+		BuildAud();
+		hero = BuildHero();
+		SawMech saw = Wire(Mech.Own(New<SawMech>("saw")));
+		saw.speed = 100;
+		saw.timer = 1;
+		saw.scrGG = hero;
+		EngineHost.Load();
+		EngineHost.Collide(saw.gameObject, Mech.Tagged("Ground", GroundLayer));
+		EngineHost.Trigger(saw.gameObject, Mech.Tagged("hit1"));
+		Assert.Equal(0, saw.gameObject.layer);
+		EngineHost.Run(2f);
+		Assert.True(saw && saw.rb.velocity.x == 0);
+		EngineHost.Collide(saw.gameObject, hero.gameObject);
+		Assert.False(hero.dead);
+	}
+
+	[Fact]
+	public void DeflectedBigRocketTurnsOnTheBossAndStillKillsOnContact()
+	{
+		BuildAud();
+		hero = BuildHero(-20, 0);
+		RocketBig rocket = Wire(Mech.Own(New<RocketBig>("bigrocket")));
+		rocket.hunahpu = hero.gameObject;
+		rocket.scrGG = hero;
+		Mech.At(rocket.mech.transform, 0, 10);
+		EngineHost.Load();
+		EngineHost.Trigger(rocket.gameObject, Mech.Tagged("hit1"));
+		EngineHost.Frame();
+		Assert.True(rocket.inverse);
+		Assert.Equal(270f, rocket.transform.rotation.eulerAngles.z, 2);
+		EngineHost.Collide(rocket.gameObject, hero.gameObject);
+		Assert.True(hero.dead && rocket.fired);
+		EngineHost.Run(2.1f);
+		Assert.False(rocket);
+	}
+
+	[Fact]
+	public void SimpleRocketDropsOnceOverTheHeroAndExplodesOnTheGround()
+	{
+		BuildAud();
+		hero = BuildHero();
+		RocketSimple rocket = Wire(Mech.Own(New<RocketSimple>("rocket")));
+		rocket.hunahpu = hero.gameObject;
+		rocket.scrGG = hero;
+		Mech.At(rocket.transform, 10, 10);
+		EngineHost.Load();
+		rocket.transform.rotation = Quaternion.Euler(0, 0, 30);
+		EngineHost.Frame();
+		Assert.True(rocket.getrot && !rocket.gettarget);
+		rocket.transform.position = new Vector3(-1, 10, 0);
+		EngineHost.Frame();
+		Assert.True(rocket.gettarget);
+		Assert.Equal(90f, rocket.transform.rotation.eulerAngles.z, 2);
+		EngineHost.Collide(rocket.gameObject, Mech.Tagged("Ground", GroundLayer));
+		Assert.True(rocket.fired && !hero.dead);
+	}
+
+	[Fact]
+	public void LauncherFiresAfterItsWarmUpBetweenItsLimitsWhileTheHeroLives()
+	{
+		hero = BuildHero();
+		Weapon weapon = Wire(New<Weapon>("Launcher"));
+		weapon.hun = hero.gameObject;
+		weapon.scrGG = hero;
+		weapon.rocketPref = Mech.Template(Obj("rocket", 0, 30));
+		Mech.At(weapon.leftLim, -10, 0);
+		Mech.At(weapon.rightLim, 10, 0);
+		EngineHost.Load();
+		EngineHost.Trigger(weapon.gameObject, hero.gameObject);
+		Assert.Equal("WeaponRocketUp", EngineHost.State(weapon.anim));
+		EngineHost.Run(1.9f);
+		Assert.Empty(Mech.Clones(weapon.rocketPref));
+		EngineHost.Run(3f);
+		List<GameObject> rockets = Mech.Clones(weapon.rocketPref);
+		Assert.InRange(rockets.Count, 4, 10);
+		Assert.All(rockets, r => Assert.InRange(r.transform.position.x, -10f, 10f));
+		Assert.All(rockets, r => Assert.Equal(30f, r.transform.position.y));
+		hero.dead = true;
+		EngineHost.Run(2f);
+		Assert.Equal(rockets.Count, Mech.Clones(weapon.rocketPref).Count);
+	}
+
+	[Fact]
+	public void SawPlaysItsWayAtItsSpeed()
+	{
+		Saw plain = Wire(New<Saw>("Saw"));
+		Saw reversed = Wire(New<Saw>("SawR"));
+		plain.speed = 2;
+		reversed.revers = true;
+		EngineHost.Load();
+		Assert.Equal("Saw Revers", EngineHost.State(plain.anim));
+		Assert.Equal(2f, plain.anim.speed);
+		Assert.Equal("Saw", EngineHost.State(reversed.anim));
+	}
 }
