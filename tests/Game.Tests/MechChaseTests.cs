@@ -100,6 +100,7 @@ public class MechChaseTests : SceneTest
 	[Fact]
 	public void TheEscapeRunsOnlyOnce()
 	{
+		BuildAud();
 		hero = BuildHero();
 		MechEscape escape = Wire(New<MechEscape>("Escape"));
 		escape.hun = hero.gameObject;

@@ -276,6 +276,7 @@ public class MechanoidTests : SceneTest
 	[Fact]
 	public void LauncherFiresAfterItsWarmUpBetweenItsLimitsWhileTheHeroLives()
 	{
+		BuildAud();
 		hero = BuildHero();
 		Weapon weapon = Wire(New<Weapon>("Launcher"));
 		weapon.hun = hero.gameObject;
