@@ -193,43 +193,38 @@ public class MechanoidTests : SceneTest
 		Assert.Equal(0f, hero.cameraScript.limXmin);
 	}
 
-	[Fact]
-	public void GroundedSawRollsLeftUntilItsTimerEnds()
+	SawMech RollingSaw()
 	{
-		BuildAud();
-		hero = BuildHero();
 		SawMech saw = Wire(Mech.Own(New<SawMech>("saw")));
 		saw.speed = 100;
 		saw.timer = 1;
 		saw.scrGG = hero;
-		EngineHost.Load();
-		EngineHost.Run(0.5f);
-		Assert.Equal(0f, saw.rb.velocity.x);
-		EngineHost.Collide(saw.gameObject, Mech.Tagged("Ground", GroundLayer));
-		Assert.True(EngineHost.Playing(saw.sor));
-		EngineHost.Run(0.5f);
-		Assert.True(saw.rb.velocity.x < 0);
-		EngineHost.Run(0.6f);
-		Assert.False(saw);
+		return saw;
 	}
 
 	[Fact]
-	public void DeflectedSawSparesTheHeroAndStopsRolling()
+	public void GroundedSawsRollLeftUntilTheirTimerEndsUnlessDeflected()
 	{
 		BuildAud();
 		hero = BuildHero();
-		SawMech saw = Wire(Mech.Own(New<SawMech>("saw")));
-		saw.speed = 100;
-		saw.timer = 1;
-		saw.scrGG = hero;
+		SawMech[] saws = { RollingSaw(), RollingSaw() };
 		EngineHost.Load();
-		EngineHost.Collide(saw.gameObject, Mech.Tagged("Ground", GroundLayer));
-		EngineHost.Trigger(saw.gameObject, Mech.Tagged("hit1"));
-		Assert.Equal(0, saw.gameObject.layer);
-		EngineHost.Run(2f);
-		Assert.True(saw && saw.rb.velocity.x == 0);
-		EngineHost.Collide(saw.gameObject, hero.gameObject);
+		EngineHost.Run(0.5f);
+		Assert.Equal(0f, saws[0].rb.velocity.x);
+		GameObject ground = Mech.Tagged("Ground", GroundLayer);
+		foreach (SawMech saw in saws) EngineHost.Collide(saw.gameObject, ground);
+		Assert.True(EngineHost.Playing(saws[0].sor));
+		EngineHost.Trigger(saws[1].gameObject, Mech.Tagged("hit1"));
+		Assert.Equal(0, saws[1].gameObject.layer);
+		EngineHost.Run(0.5f);
+		Assert.True(saws[0].rb.velocity.x < 0 && saws[1].rb.velocity.x == 0);
+		EngineHost.Collide(saws[1].gameObject, hero.gameObject);
 		Assert.False(hero.dead);
+		EngineHost.Collide(saws[0].gameObject, hero.gameObject);
+		Assert.True(hero.dead);
+		EngineHost.Run(0.6f);
+		Assert.False(saws[0]);
+		Assert.True(saws[1]);
 	}
 
 	[Fact]
