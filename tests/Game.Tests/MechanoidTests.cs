@@ -23,11 +23,7 @@ static class Mech
 		return go;
 	}
 
-	public static Transform At(Transform t, float x, float y)
-	{
-		t.position = new Vector3(x, y, 0);
-		return t;
-	}
+	public static void At(Transform t, float x, float y) => t.position = new Vector3(x, y, 0);
 
 	/// <summary>A collider-carrying object with a tag, as a hit or a contact.</summary>
 	public static GameObject Tagged(string tag, int layer = 0)
