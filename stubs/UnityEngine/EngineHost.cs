@@ -140,6 +140,7 @@ namespace UnityEngine
 		public static bool IsTrigger(Collider2D c) { return c.trigger; }
 		public static Vector2 TextureOffset(Renderer r) { return r.material.offset; }
 		public static bool Kinematic(Rigidbody2D rb) { return rb.kinematic; }
+		// The live objects of a name, e.g. "rocket(Clone)" for what a script cloned from a template named "rocket".
 		public static List<GameObject> Named(string name) { return Engine.objects.FindAll(o => o.name == name); }
 	}
 }
