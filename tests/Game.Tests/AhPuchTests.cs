@@ -46,15 +46,6 @@ public class AhPuchTests : SceneTest
 		tw.distTogg = 2;
 	}
 
-	static GameObject Tagged(string tag, int layer = 0)
-	{
-		GameObject go = Obj(tag);
-		go.tag = tag;
-		go.layer = layer;
-		Add<BoxCollider2D>(go);
-		return go;
-	}
-
 	[Fact]
 	public void ThreeAcceptedHitsFreeTheTwinAndCountTheFlag()
 	{

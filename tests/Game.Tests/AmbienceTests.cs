@@ -68,8 +68,8 @@ public class AmbienceTests : SceneTest
 	public void HeroTouchesStartBurstsChasesAndQuakesOncePerEnable()
 	{
 		Camera2DFollow cam = BuildCamera();
-		GameObject hero = Body("Hero", "Player");
-		GameObject rock = Body("Rock");
+		GameObject hero = Tagged("Player");
+		GameObject rock = Tagged("Untagged");
 		babochka butterflies = Wire(New<babochka>("Butterflies"));
 		VeloceraptorChase chase = Wire(New<VeloceraptorChase>("Chase"));
 		ShakingLast quake = Wire(New<ShakingLast>("Quake"));

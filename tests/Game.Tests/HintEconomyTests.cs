@@ -28,14 +28,6 @@ public class HintEconomyTests : OneStageLevelTest
 		button = Tagged("buttonhint");
 	}
 
-	static GameObject Tagged(string tag)
-	{
-		GameObject go = Obj(tag);
-		go.tag = tag;
-		Add<BoxCollider2D>(go);
-		return go;
-	}
-
 	[Fact]
 	public void EightSwattedFliesUnlockOneHint()
 	{

@@ -12,14 +12,6 @@ public class JungleEnemiesTests : SceneTest
 		return flag;
 	}
 
-	static GameObject Tagged(string tag)
-	{
-		GameObject go = Obj(tag);
-		go.tag = tag;
-		Add<BoxCollider2D>(go);
-		return go;
-	}
-
 	SmallIndian Small(Flag flag, float x)
 	{
 		SmallIndian s = Wire(New<SmallIndian>("Small"));

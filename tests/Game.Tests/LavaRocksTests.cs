@@ -6,15 +6,6 @@ namespace Game.Tests;
 /// Head/FallingDownRock, FallingStonesBox/Stone, fallingRock, Fireable/FireablePart).</summary>
 public class LavaRocksTests : SceneTest
 {
-	static GameObject Tagged(string tag, int layer = 0)
-	{
-		GameObject go = Obj(tag);
-		go.tag = tag;
-		go.layer = layer;
-		Add<BoxCollider2D>(go);
-		return go;
-	}
-
 	int Count(AudioClip clip) => Clips(Aud.s_other).Count(c => c == clip);
 
 	[Fact]

@@ -56,7 +56,7 @@ public class MechChaseTests : SceneTest
 		chase.Fire();
 		Assert.InRange(chase._timer, 3f, 5f);
 
-		EngineHost.Trigger(rocket, Mech.Tagged("Wall", 8));
+		EngineHost.Trigger(rocket, SceneTest.Tagged("Wall", 8));
 		RocketMech hit = rocket.GetComponent<RocketMech>();
 		Assert.True(hit.dead && !EngineHost.Enabled(hit.boxcol));
 		EngineHost.Run(2.1f);
@@ -80,7 +80,7 @@ public class MechChaseTests : SceneTest
 		EngineHost.Trigger(trigger.gameObject, hero.gameObject);
 		chase.Fire();
 		RocketMech rocket = Mech.Clones(chase.rocketPref)[0].GetComponent<RocketMech>();
-		EngineHost.Trigger(rocket.gameObject, Mech.Tagged("Other", 0));
+		EngineHost.Trigger(rocket.gameObject, SceneTest.Tagged("Other", 0));
 		Assert.False(rocket.dead);
 		EngineHost.Run(5.1f);
 		Assert.False(rocket);

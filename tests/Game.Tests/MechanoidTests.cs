@@ -26,15 +26,6 @@ static class Mech
 	public static void At(Transform t, float x, float y) => t.position = new Vector3(x, y, 0);
 
 	/// <summary>A collider-carrying object with a tag, as a hit or a contact.</summary>
-	public static GameObject Tagged(string tag, int layer = 0)
-	{
-		GameObject go = EngineHost.Create(tag);
-		go.tag = tag;
-		go.layer = layer;
-		EngineHost.Add<BoxCollider2D>(go);
-		return go;
-	}
-
 	public static List<GameObject> Clones(GameObject template) => EngineHost.Named(EngineHost.Name(template) + "(Clone)");
 }
 
@@ -207,10 +198,10 @@ public class MechanoidTests : SceneTest
 		EngineHost.Load();
 		EngineHost.Run(0.5f);
 		Assert.Equal(0f, saws[0].rb.velocity.x);
-		GameObject ground = Mech.Tagged("Ground", GroundLayer);
+		GameObject ground = SceneTest.Tagged("Ground", GroundLayer);
 		foreach (SawMech saw in saws) EngineHost.Collide(saw.gameObject, ground);
 		Assert.True(EngineHost.Playing(saws[0].sor));
-		EngineHost.Trigger(saws[1].gameObject, Mech.Tagged("hit1"));
+		EngineHost.Trigger(saws[1].gameObject, SceneTest.Tagged("hit1"));
 		Assert.Equal(0, saws[1].gameObject.layer);
 		EngineHost.Run(0.5f);
 		Assert.True(saws[0].rb.velocity.x < 0 && saws[1].rb.velocity.x == 0);
@@ -233,7 +224,7 @@ public class MechanoidTests : SceneTest
 		rocket.scrGG = hero;
 		Mech.At(rocket.mech.transform, 0, 10);
 		EngineHost.Load();
-		EngineHost.Trigger(rocket.gameObject, Mech.Tagged("hit1"));
+		EngineHost.Trigger(rocket.gameObject, SceneTest.Tagged("hit1"));
 		EngineHost.Frame();
 		Assert.True(rocket.inverse);
 		Assert.Equal(270f, rocket.transform.rotation.eulerAngles.z, 2);
@@ -260,7 +251,7 @@ public class MechanoidTests : SceneTest
 		EngineHost.Frame();
 		Assert.True(rocket.gettarget);
 		Assert.Equal(90f, rocket.transform.rotation.eulerAngles.z, 2);
-		EngineHost.Collide(rocket.gameObject, Mech.Tagged("Ground", GroundLayer));
+		EngineHost.Collide(rocket.gameObject, SceneTest.Tagged("Ground", GroundLayer));
 		Assert.True(rocket.fired && !hero.dead);
 	}
 

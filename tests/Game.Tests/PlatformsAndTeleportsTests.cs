@@ -50,8 +50,8 @@ public class PlatformsAndTeleportsTests : SceneTest
 		a.anotherPort = b.transform;
 		a.anotherScript = b;
 		b.transform.position = new Vector3(50, 0, 0);
-		GameObject box = Body("Box", "push");
-		GameObject fly = Body("Fly", "dragonfly");
+		GameObject box = Tagged("push");
+		GameObject fly = Tagged("dragonfly");
 		EngineHost.Load();
 		EngineHost.Trigger(a.gameObject, box);
 		EngineHost.Trigger(a.gameObject, fly);
@@ -59,7 +59,7 @@ public class PlatformsAndTeleportsTests : SceneTest
 		Assert.Equal(0f, fly.transform.position.x);
 
 		a.get = true;
-		GameObject stone = Body("Stone");
+		GameObject stone = Tagged("Untagged");
 		EngineHost.Trigger(a.gameObject, stone);
 		Assert.Equal(0f, stone.transform.position.x);
 		EngineHost.Trigger(a.gameObject, box, "Exit");
@@ -87,8 +87,8 @@ public class PlatformsAndTeleportsTests : SceneTest
 	[Fact]
 	public void OnlyTheHeroRidesASetParantPlatformButAnyBodyRidesAMovePlatform()
 	{
-		GameObject hero = Body("Hero", "Player");
-		GameObject rock = Body("Rock");
+		GameObject hero = Tagged("Player");
+		GameObject rock = Tagged("Untagged");
 		SetParant ride = New<SetParant>("Ride");
 		MovePlatform any = New<MovePlatform>("Any");
 		EngineHost.Load();
@@ -116,7 +116,7 @@ public class PlatformsAndTeleportsTests : SceneTest
 		cloud.speed = 5;
 		EngineHost.Run(0.5f);
 		Assert.Equal(10f, cloud.transform.position.x);
-		EngineHost.Collide(cloud.gameObject, Body("Rock"));
+		EngineHost.Collide(cloud.gameObject, Tagged("Untagged"));
 		EngineHost.Run(1f);
 		Assert.Equal(15f, cloud.transform.position.x, 1);
 		hero.dead = true;
@@ -152,8 +152,7 @@ public class PlatformsAndTeleportsTests : SceneTest
 		TeleportFly fly = Add<TeleportFly>(spawn.flyTeleport);
 		fly.mainscr = spawn;
 		fly.rb = spawn.rbfly;
-		GameObject wall = Body("Wall", "Untagged", 20, 0);
-		wall.layer = GroundLayer;
+		GameObject wall = Tagged("Wall", GroundLayer);
 		EngineHost.Run(1.6f);
 		Assert.True(spawn.flyTeleport.activeInHierarchy);
 		Assert.Equal(10f, spawn.rbfly.velocity.x);
@@ -162,7 +161,7 @@ public class PlatformsAndTeleportsTests : SceneTest
 		for (int wave = 0; wave < 13; wave++)
 		{
 			spawn.flyTeleport.transform.position = new Vector3(20, wave, 0);
-			EngineHost.Trigger(spawn.flyTeleport, Body("Rock"));
+			EngineHost.Trigger(spawn.flyTeleport, Tagged("Untagged"));
 			Assert.False(spawn.gobject[wave].activeInHierarchy);
 			EngineHost.Trigger(spawn.flyTeleport, wall);
 			Assert.True(spawn.gobject[wave].activeInHierarchy);

@@ -62,8 +62,8 @@ public class RobotTowerTests : SceneTest
 		EngineHost.Frame();
 		Assert.True(laser.GetComponent<LaserFly>().rb.velocity.x < 0);
 
-		EngineHost.Trigger(robot.gameObject, Mech.Tagged("hit5"));
-		EngineHost.Collide(robot.gameObject, Mech.Tagged("hit5"));
+		EngineHost.Trigger(robot.gameObject, SceneTest.Tagged("hit5"));
+		EngineHost.Collide(robot.gameObject, SceneTest.Tagged("hit5"));
 		Assert.False(robot.live || robot.fullrobot.activeInHierarchy);
 		Assert.Equal(1, flag.curenemies);
 		EngineHost.Run(5f);
@@ -81,12 +81,12 @@ public class RobotTowerTests : SceneTest
 		laser.transform.rotation = Quaternion.Euler(0, 0, 10);
 		EngineHost.Frame();
 		Assert.True(laser.rb.velocity.x < 0);
-		EngineHost.Trigger(laser.gameObject, Mech.Tagged("hit5"));
+		EngineHost.Trigger(laser.gameObject, SceneTest.Tagged("hit5"));
 		Assert.Equal("hit5", laser.gameObject.tag);
 		Assert.Equal(0, laser.gameObject.layer);
 		Assert.InRange(laser.transform.rotation.eulerAngles.z, 0f, 40f);
 		Assert.True(laser.rb.velocity.x > 0);
-		EngineHost.Collide(laser.gameObject, Mech.Tagged("Wall", 8));
+		EngineHost.Collide(laser.gameObject, SceneTest.Tagged("Wall", 8));
 		Assert.False(EngineHost.Enabled(laser.spr) || EngineHost.Enabled(laser.boxcol));
 		EngineHost.Run(2.1f);
 		Assert.False(laser);
@@ -114,14 +114,14 @@ public class RobotTowerTests : SceneTest
 		hero.transform.position = new Vector3(6, 0, 0);
 		EngineHost.Frame();
 		Assert.True(tower.shield.activeInHierarchy && EngineHost.Playing(tower.source));
-		EngineHost.Trigger(tower.gameObject, Mech.Tagged("hit5"));
-		EngineHost.Collide(tower.gameObject, Mech.Tagged("hit5"));
+		EngineHost.Trigger(tower.gameObject, SceneTest.Tagged("hit5"));
+		EngineHost.Collide(tower.gameObject, SceneTest.Tagged("hit5"));
 		Assert.True(tower.live);
 
 		hero.transform.position = new Vector3(0, 0, 0);
 		EngineHost.Frame();
 		Assert.False(tower.shield.activeInHierarchy);
-		EngineHost.Trigger(tower.gameObject, Mech.Tagged("hit5"));
+		EngineHost.Trigger(tower.gameObject, SceneTest.Tagged("hit5"));
 		Assert.False(tower.live || tower.towerhead.activeInHierarchy);
 		Assert.True(tower.towerdamaged.activeInHierarchy);
 		Assert.Equal(0, flag.curenemies);
@@ -155,12 +155,12 @@ public class RobotTowerTests : SceneTest
 		first.Shoot();
 		Assert.Single(Mech.Clones(first.laserPref));
 
-		EngineHost.Trigger(second.gameObject, Mech.Tagged("hit5"));
+		EngineHost.Trigger(second.gameObject, SceneTest.Tagged("hit5"));
 		Assert.False(second.dead);
-		EngineHost.Trigger(first.gameObject, Mech.Tagged("hit5"));
+		EngineHost.Trigger(first.gameObject, SceneTest.Tagged("hit5"));
 		Assert.True(first.dead && second.active);
 		Assert.False(first.capHead.activeInHierarchy || first.anim.GetBool("fire"));
-		EngineHost.Trigger(second.gameObject, Mech.Tagged("hit5"));
+		EngineHost.Trigger(second.gameObject, SceneTest.Tagged("hit5"));
 		Assert.True(second.dead);
 	}
 
@@ -185,9 +185,9 @@ public class RobotTowerTests : SceneTest
 		Assert.True(near.anim.GetBool("shoot"));
 		Assert.False(far.anim.GetBool("shoot"));
 
-		EngineHost.Trigger(near.gameObject, Mech.Tagged("hit1"));
+		EngineHost.Trigger(near.gameObject, SceneTest.Tagged("hit1"));
 		Assert.True(near.dead && near.ps.isPlaying && !near.psFire.isPlaying);
-		EngineHost.Trigger(far.gameObject, Mech.Tagged("hit5"));
+		EngineHost.Trigger(far.gameObject, SceneTest.Tagged("hit5"));
 		Assert.True(far.dead && far.psFire.isPlaying && !far.ps.isPlaying);
 		Assert.Equal(0, flag.curenemies);
 	}

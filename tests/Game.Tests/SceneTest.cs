@@ -31,12 +31,13 @@ public abstract class SceneTest
 		return go;
 	}
 
-	/// <summary>An object with a box collider, to touch triggers with.</summary>
-	protected static GameObject Body(string name, string tag = "Untagged", float x = 0, float y = 0)
+	/// <summary>An object named after its tag, on a layer, with a box collider to touch with.</summary>
+	public static GameObject Tagged(string tag, int layer = 0)
 	{
-		GameObject go = Obj(name, x, y);
+		GameObject go = EngineHost.Create(tag);
 		go.tag = tag;
-		Add<BoxCollider2D>(go);
+		go.layer = layer;
+		EngineHost.Add<BoxCollider2D>(go);
 		return go;
 	}
 

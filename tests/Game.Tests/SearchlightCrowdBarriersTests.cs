@@ -101,7 +101,7 @@ public class SearchlightCrowdBarriersTests : SceneTest
 	{
 		LightningOffer offer = Wire(New<LightningOffer>("Offer"));
 		EngineHost.Frame();
-		EngineHost.Trigger(offer.gameObject, Body("Stranger"));
+		EngineHost.Trigger(offer.gameObject, Tagged("Untagged"));
 		EngineHost.Frame();
 		Assert.True(offer.l1.activeInHierarchy);
 
@@ -119,8 +119,8 @@ public class SearchlightCrowdBarriersTests : SceneTest
 	public void WallButtonIgnoresAttacksAndRedButtonToggles()
 	{
 		WallButton button = Wire(New<WallButton>("Button"));
-		GameObject club = Body("Club", "hit2");
-		GameObject stone = Body("Stone");
+		GameObject club = Tagged("hit2");
+		GameObject stone = Tagged("Untagged");
 		EngineHost.Load();
 
 		EngineHost.Trigger(button.gameObject, club);
@@ -161,8 +161,8 @@ public class SearchlightCrowdBarriersTests : SceneTest
 	public void TouchesSetOffVentsHandsBallsAndLaunchers()
 	{
 		BuildAud();
-		GameObject player = Body("Player", "Player");
-		GameObject hit1 = Body("Fist", "hit1");
+		GameObject player = Tagged("Player");
+		GameObject hit1 = Tagged("hit1");
 		WaterSteamStoper vent = Wire(New<WaterSteamStoper>("Vent"));
 		HandTitan hand = Wire(New<HandTitan>("Hand"));
 		PinBall ball = Wire(New<PinBall>("Ball"));
@@ -210,7 +210,7 @@ public class SearchlightCrowdBarriersTests : SceneTest
 		ball.transform.position = new Vector3(-6, 0, 0);
 		EngineHost.Frame();
 		Assert.True(ball.rb.velocity.x > 0);
-		GameObject fist = Body("Fist", "hit1");
+		GameObject fist = Tagged("hit1");
 		float vx = ball.rb.velocity.x;
 		EngineHost.Trigger(ball.gameObject, fist);
 		Assert.True(ball.rb.velocity.x < vx && ball.rb.velocity.y > 100);

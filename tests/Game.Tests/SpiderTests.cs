@@ -42,7 +42,7 @@ public class SpiderTests : SceneTest
 		Assert.True(spider.runForwm);
 		Assert.True(spider.onStartPos && spider.anim.GetBool("startpos"));
 
-		EngineHost.Collide(spider.gameObject, Mech.Tagged("bomb"));
+		EngineHost.Collide(spider.gameObject, SceneTest.Tagged("bomb"));
 		Assert.True(spider.dead && !spider.spiderbody.activeInHierarchy);
 		Assert.Equal(spider.clDeath, Clips(spider.source).Last());
 		Assert.Equal(0, flag.curenemies);
@@ -107,7 +107,7 @@ public class SpiderTests : SceneTest
 		SpiderDown down = Wire(New<SpiderDown>("SpiderDown"));
 		EngineHost.Load();
 		Assert.True(down.anim.GetBool("stop"));
-		EngineHost.Trigger(down.gameObject, Mech.Tagged("enemy"));
+		EngineHost.Trigger(down.gameObject, SceneTest.Tagged("enemy"));
 		Assert.True(down.anim.GetBool("stop"));
 		EngineHost.Trigger(down.gameObject, hero.gameObject);
 		Assert.False(down.anim.GetBool("stop"));

@@ -5,15 +5,6 @@ namespace Game.Tests;
 /// <summary>J29: swamp priests and meteors (Priest, MeteorSingle, SwampPriest, Meteor_Spawn, MeteorSpawn, MeteorFall, GreatMeteor).</summary>
 public class SwampPriestTests : SceneTest
 {
-	static GameObject Tagged(string tag, int layer = 0)
-	{
-		GameObject go = Obj(tag);
-		go.tag = tag;
-		go.layer = layer;
-		Add<BoxCollider2D>(go);
-		return go;
-	}
-
 	// A meteor the scripts clone: explode and smoke are its children, explode hidden.
 	static T Meteor<T>(string name, GameObject parent = null) where T : MonoBehaviour
 	{

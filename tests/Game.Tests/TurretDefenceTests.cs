@@ -144,7 +144,7 @@ public class TurretDefenceTests : SceneTest
 		EngineHost.Frame();
 		Assert.True(fly.rb.velocity.x > 0 && fly.rb.velocity.y == 0);
 		Assert.False(fly.isFacingLeft);
-		EngineHost.Trigger(fly.gameObject, Mech.Tagged("hit5"));
+		EngineHost.Trigger(fly.gameObject, SceneTest.Tagged("hit5"));
 		Assert.True(fly.dead && !fly.body.activeInHierarchy);
 		Assert.Equal(149, flag.curenemies);
 		EngineHost.Run(3.1f);
