@@ -130,9 +130,7 @@ namespace UnityEngine
 		{
 			t = Mathf.Clamp01(t);
 			if (a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-			Quaternion q = new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t);
-			float m = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
+			return Normalized(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
 		}
 
 		// The engine keeps a transform's rotation a unit quaternion, whatever the script assigns.
