@@ -41,6 +41,14 @@ public abstract class SceneTest
 		return go;
 	}
 
+	/// <summary>A button held for one frame.</summary>
+	protected static void Tap(string button)
+	{
+		EngineHost.Press(button);
+		EngineHost.Frame();
+		EngineHost.Release(button);
+	}
+
 	protected static T Add<T>(GameObject go) where T : Component => EngineHost.Add<T>(go);
 
 	protected static T New<T>(string name, GameObject parent = null) where T : Component => Add<T>(Obj(name, parent));

@@ -61,24 +61,17 @@ public class TonatiuTests : SceneTest
 		EngineHost.Frame();
 	}
 
-	void Press(string button)
-	{
-		EngineHost.Press(button);
-		EngineHost.Frame();
-		EngineHost.Release(button);
-	}
-
 	void Hit() => EngineHost.Trigger(boss.gameObject, club);
 
 	void ToTheFight()
 	{
 		EngineHost.Run(1.1f);
 		Assert.True(stage.panelDial_1.activeInHierarchy && stage.skipImage.activeInHierarchy);
-		Press("Jump");
+		Tap("Jump");
 		Assert.False(stage.panelDial_1.activeInHierarchy);
 		EngineHost.Run(1.1f);
 		Assert.True(stage.panelDial_2.activeInHierarchy);
-		Press("Jump");
+		Tap("Jump");
 		EngineHost.Run(1.1f);
 	}
 
@@ -142,10 +135,10 @@ public class TonatiuTests : SceneTest
 	public void Fire3SkipsOnlyOnceTheSkipImageShows()
 	{
 		BuildBossStage();
-		Press("Fire3");
+		Tap("Fire3");
 		EngineHost.Run(1.1f);
 		Assert.Equal(1, stage.numofSpeech);
-		Press("Fire3");
+		Tap("Fire3");
 		Assert.Equal(2, stage.numofSpeech);
 		Assert.False(stage.panelDial_1.activeInHierarchy);
 		EngineHost.Run(1.1f);

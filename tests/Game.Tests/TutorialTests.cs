@@ -57,13 +57,6 @@ public class TutorialTests : SceneTest
 
 	void Arrive() => EngineHost.Trigger(trig.gameObject, gg.gameObject, "Stay");
 
-	void Press(string button)
-	{
-		EngineHost.Press(button);
-		EngineHost.Frame();
-		EngineHost.Release(button);
-	}
-
 	void AssertWalking(int goright = 1)
 	{
 		Assert.True(gg.notfree && gg.movin);
@@ -87,10 +80,10 @@ public class TutorialTests : SceneTest
 		EngineHost.Axis("Horizontal", 1);
 		EngineHost.Frame();
 		EngineHost.Axis("Horizontal", 0);
-		Press("Jump");
-		Press("Fire2");
+		Tap("Jump");
+		Tap("Fire2");
 		Assert.False(s.hitYes.activeInHierarchy || gg.notfree);
-		Press("Fire1");
+		Tap("Fire1");
 		Assert.True(s.runYes.activeInHierarchy && s.jumpYes.activeInHierarchy && s.slideYes.activeInHierarchy && s.hitYes.activeInHierarchy);
 		Assert.False(s.runNo.activeInHierarchy || s.jumpNo.activeInHierarchy || s.slideNo.activeInHierarchy || s.hitNo.activeInHierarchy);
 		EngineHost.Run(0.9f);
@@ -145,12 +138,12 @@ public class TutorialTests : SceneTest
 	public void Fire3SkipsOnlyWhileTheHeroIsFree()
 	{
 		A_Stage_1 s = BuildStage1();
-		Press("Fire3");
+		Tap("Fire3");
 		Assert.True(trig.gameObject.activeInHierarchy);
 		Assert.False(flag.ready);
 
 		Arrive();
-		Press("Fire3");
+		Tap("Fire3");
 		Assert.Equal(0, s.tutnum);
 		Assert.False(trig.gameObject.activeInHierarchy || s.panel_1.activeInHierarchy || s.skipImage.activeInHierarchy);
 		Assert.True(flag.ready && s.animatorTeelKus.GetBool("Hide"));
@@ -164,11 +157,11 @@ public class TutorialTests : SceneTest
 		Arrive();
 		gg.slide = true;
 		gg.timer = 1;
-		Press("Jump");
+		Tap("Jump");
 		Assert.False(s.jumpYes.activeInHierarchy);
 		gg.transform.position = new Vector3(-10, 10, 0);
 		EngineHost.Frame();
-		Press("Fire2");
+		Tap("Fire2");
 		Assert.False(s.slideYes.activeInHierarchy);
 	}
 
@@ -228,7 +221,7 @@ public class TutorialTests : SceneTest
 		Assert.Equal(2, world.stage);
 		Assert.Equal(new Vector3(5, 0, 0), gg.transform.position);
 
-		Press("Jump");
+		Tap("Jump");
 		EngineHost.Run(1.1f);
 		Assert.Equal(1, s.numofSpeech);
 		Assert.True(s.panelDial_1.activeInHierarchy && s.skipImage.activeInHierarchy);
@@ -239,9 +232,9 @@ public class TutorialTests : SceneTest
 		for (int i = 0; i < 6; i++)
 		{
 			Assert.True(panels[i].activeInHierarchy);
-			Press("Jump");
+			Tap("Jump");
 			Assert.False(panels[i].activeInHierarchy);
-			Press("Jump");
+			Tap("Jump");
 			EngineHost.Run(1.1f);
 		}
 		Assert.Equal(7, s.numofSpeech);
@@ -257,11 +250,11 @@ public class TutorialTests : SceneTest
 	public void Fire3SkipsTheDialogueOnceTheSkipImageShows()
 	{
 		A_Stage_2 s = BuildStage2();
-		Press("Fire3");
+		Tap("Fire3");
 		EngineHost.Run(1.1f);
 		Assert.Equal(1, s.numofSpeech);
 
-		Press("Fire3");
+		Tap("Fire3");
 		Assert.Equal(6, s.numofSpeech);
 		Assert.False(s.panelDial_1.activeInHierarchy);
 		EngineHost.Run(1.1f);

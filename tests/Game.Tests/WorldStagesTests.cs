@@ -173,13 +173,6 @@ public class WorldStagesTests : SceneTest
 		return boss;
 	}
 
-	static void Tap(string button)
-	{
-		EngineHost.Press(button);
-		EngineHost.Frame();
-		EngineHost.Release(button);
-	}
-
 	bool Shown(MonoBehaviour s, string field) => On((GameObject)Get(s, field));
 
 	[Theory]
