@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
-		internal static readonly Dictionary<Coroutine, int> resumeFrame = new Dictionary<Coroutine, int>();
 		internal static readonly List<string> errors = new List<string>();
 		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
 		internal static float time;
@@ -25,7 +24,6 @@ namespace UnityEngine
 			objects.Clear();
 			destroys.Clear();
 			routines.Clear();
-			resumeFrame.Clear();
 			errors.Clear();
 			time = 0f;
 			deltaTime = 0f;
@@ -137,7 +135,7 @@ namespace UnityEngine
 			if (Advance(co))
 			{
 				routines.Add(co);
-				resumeFrame[co] = frame + 1;
+				co.resume = frame + 1;
 			}
 			return co;
 		}
@@ -182,9 +180,9 @@ namespace UnityEngine
 				if (Live(mb) && mb.started) Call(mb, "LateUpdate");
 			foreach (Coroutine co in routines.ToArray())
 			{
-				if (!routines.Contains(co) || resumeFrame[co] > frame) continue;
+				if (!routines.Contains(co) || co.resume > frame) continue;
 				if (co.owner.destroyed || !co.owner.owner.activeInHierarchy || !Advance(co)) routines.Remove(co);
-				else resumeFrame[co] = frame + 1;
+				else co.resume = frame + 1;
 			}
 			foreach (KeyValuePair<Object, float> d in destroys.ToArray())
 				if (d.Value <= time)

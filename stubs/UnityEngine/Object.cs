@@ -81,6 +81,7 @@ namespace UnityEngine
 
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal int resume;
 	}
 
 	public class MonoBehaviour : Behaviour
