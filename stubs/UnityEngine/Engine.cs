@@ -267,7 +267,7 @@ namespace UnityEngine
 			GameObject copy = CopyTree(source, null, map);
 			copy.name = source.name + "(Clone)";
 			copy.transform.localPos = position ?? source.transform.position;
-			copy.transform.rot = rotation ?? source.transform.rot;
+			copy.transform.rot = rotation ?? source.transform.rotation;
 			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
 			LoadPending();

@@ -140,6 +140,8 @@ namespace UnityEngine
 			return m > 0f ? new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m) : identity;
 		}
 
+		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+
 		internal static Quaternion Mul(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(

@@ -151,32 +151,56 @@ namespace UnityEngine
 		internal Quaternion rot = Quaternion.identity;
 		internal Vector3 scale = new Vector3(1f, 1f, 1f);
 
+		// World pose: each parent carries its child's local pose through its own scale, rotation and position.
 		public Vector3 position
 		{
-			get { return parentT == null ? localPos : parentT.position + localPos; }
-			set { localPos = parentT == null ? value : value - parentT.position; }
+			get { return parentT == null ? localPos : parentT.ToWorld(localPos); }
+			set { localPos = parentT == null ? value : parentT.ToLocal(value); }
 		}
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-		public Quaternion rotation { get { return rot; } set { rot = Quaternion.Normalized(value); } }
+
+		public Quaternion rotation
+		{
+			get { return parentT == null ? rot : Quaternion.Mul(parentT.rotation, rot); }
+			set { rot = Quaternion.Normalized(parentT == null ? value : Quaternion.Mul(Quaternion.Inverse(parentT.rotation), value)); }
+		}
+
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
 
 		public Vector3 right
 		{
-			get { return Quaternion.Rotate(rot, Vector3.right); }
-			set { rot = Quaternion.AngleAxis(Mathf.Atan2(value.y, value.x) * Mathf.Rad2Deg, Vector3.forward); }
+			get { return Quaternion.Rotate(rotation, Vector3.right); }
+			set { rotation = Quaternion.AngleAxis(Mathf.Atan2(value.y, value.x) * Mathf.Rad2Deg, Vector3.forward); }
 		}
+
+		Vector3 ToWorld(Vector3 p)
+		{
+			p = localPos + Quaternion.Rotate(rot, new Vector3(p.x * scale.x, p.y * scale.y, p.z * scale.z));
+			return parentT == null ? p : parentT.ToWorld(p);
+		}
+
+		Vector3 ToLocal(Vector3 p)
+		{
+			if (parentT != null) p = parentT.ToLocal(p);
+			p = Quaternion.Rotate(Quaternion.Inverse(rot), p - localPos);
+			return new Vector3(Unscale(p.x, scale.x), Unscale(p.y, scale.y), Unscale(p.z, scale.z));
+		}
+
+		static float Unscale(float v, float s) { return s == 0f ? 0f : v / s; }
 
 		public Transform parent { set { SetParent(value); } }
 
 		public void SetParent(Transform p)
 		{
 			Vector3 world = position;
+			Quaternion turn = rotation;
 			bool was = owner.activeInHierarchy;
 			if (parentT != null) parentT.children.Remove(this);
 			parentT = p;
 			if (p != null) p.children.Add(this);
 			position = world;
+			rotation = turn;
 			Engine.ActiveChanged(owner, was);
 		}
 
@@ -187,7 +211,7 @@ namespace UnityEngine
 
 		public void Translate(Vector3 translation)
 		{
-			position = position + Quaternion.Rotate(rot, translation);
+			position = position + Quaternion.Rotate(rotation, translation);
 		}
 
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }

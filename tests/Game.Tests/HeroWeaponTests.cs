@@ -42,7 +42,6 @@ public class HeroWeaponTests : HeroTest
 		mc.ggmove = gg;
 		gg.spear = Spear("spear");
 		gg.spearFlip = Spear("spearFlip");
-		gg.weaponPos.position = new Vector3(1, 0.5f, 0);
 		EngineHost.Frame();
 
 		gg.Hitting();
@@ -55,7 +54,7 @@ public class HeroWeaponTests : HeroTest
 		EngineHost.Send(mc.gameObject, "ThrowSpear");
 		GameObject spear = Assert.Single(Spawned.All);
 		Assert.Equal("spear(Clone)", EngineHost.Name(spear));
-		Assert.Equal(new Vector3(1, 0.5f, 0), spear.transform.position);
+		Assert.Equal(new Vector3(1.2f, 0.6f, 0), spear.transform.position);
 		EngineHost.Frame();
 		Assert.Equal(new Vector2(20, 2), spear.GetComponent<Rigidbody2D>().velocity);
 
@@ -78,6 +77,7 @@ public class HeroWeaponTests : HeroTest
 		EngineHost.Frame();
 		EngineHost.Send(mc.gameObject, "ThrowSpear");
 		Assert.Equal("spearFlip(Clone)", EngineHost.Name(Spawned.All[1]));
+		Assert.Equal(gg.transform.position.x - 1.2f, Spawned.All[1].transform.position.x, 4);
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -30,7 +30,7 @@ public class RobotTowerTests : SceneTest
 		LittleRobot robot = Mech.Own(New<LittleRobot>("Robot"));
 		robot.transform.position = new Vector3(10, 0, 0);
 		robot.hand = Obj("hand", 10, 0, robot.gameObject);
-		robot.laserInstPos = Obj("muzzle", 9, 0, robot.gameObject).transform;
+		robot.laserInstPos = Obj("muzzle", 9, 0, robot.hand).transform;
 		robot.laserpref = LaserTemplate();
 		robot.hunahpu = hero.gameObject;
 		robot.flagscr = flag;
@@ -61,6 +61,15 @@ public class RobotTowerTests : SceneTest
 		Assert.Equal(0f, laser.transform.rotation.eulerAngles.z, 2);
 		EngineHost.Frame();
 		Assert.True(laser.GetComponent<LaserFly>().rb.velocity.x < 0);
+		// Turned to the hero on its right (the hand aims on the step after), the robot shoots from the mirrored hand.
+		hero.transform.position = new Vector3(5, 0, 0);
+		EngineHost.Run(0.04f);
+		Assert.False(robot.isFacingLeft);
+		robot.Fire();
+		GameObject back = Mech.Clones(robot.laserpref).Last();
+		Assert.Equal(3.5f, back.transform.position.x, 3);
+		EngineHost.Frame();
+		Assert.True(back.GetComponent<LaserFly>().rb.velocity.x > 0);
 
 		EngineHost.Trigger(robot.gameObject, SceneTest.Tagged("hit5"));
 		EngineHost.Collide(robot.gameObject, SceneTest.Tagged("hit5"));
@@ -96,8 +105,13 @@ public class RobotTowerTests : SceneTest
 	public void TowerWakesFiresAndOnlyDiesWithItsShieldDown()
 	{
 		BuildStage(1);
-		Tower tower = Wire(New<Tower>("Tower"));
+		Tower tower = New<Tower>("Tower");
 		tower.transform.position = new Vector3(8, 0, 0);
+		// The muzzle sits up the turning gun, turned so that a laser's back (-x) runs along the gun.
+		tower.pushka = Obj("pushka", 8, 0, tower.gameObject);
+		tower.laserInstPos = Obj("laserInstPos", 8, 1.5f, tower.pushka);
+		tower.laserInstPos.transform.rotation = Quaternion.Euler(0, 0, -90);
+		Wire(tower);
 		tower.laserpref = LaserTemplate();
 		tower.hunahpu = hero.gameObject;
 		tower.flagscr = flag;
@@ -109,7 +123,13 @@ public class RobotTowerTests : SceneTest
 		Assert.True(tower.turnOn && tower.anim.GetBool("On"));
 		Assert.True(EngineHost.Enabled(tower.boxcol));
 		EngineHost.Run(2.1f);
-		Assert.Single(Mech.Clones(tower.laserpref));
+		GameObject shot = Assert.Single(Mech.Clones(tower.laserpref));
+		Assert.Equal(6.5f, shot.transform.position.x, 3);
+		Assert.Equal(0f, shot.transform.position.y, 3);
+		EngineHost.Frame();
+		Vector2 v = shot.GetComponent<LaserFly>().rb.velocity;
+		Assert.True(v.x < 0);
+		Assert.Equal(0f, v.y, 3);
 
 		hero.transform.position = new Vector3(6, 0, 0);
 		EngineHost.Frame();

@@ -84,8 +84,8 @@ public abstract class SceneTest
 
 	/// <summary>
 	/// The hero tagged "Player" at (x, y): GGMovement with its body, Animator, an ad script as scrad, every other
-	/// reference wired, groundCheck one unit under him and a 40-unit ground box there on the whatIsGround layer, and the
-	/// main camera following him.
+	/// reference wired, weaponPos a child before his hand, groundCheck one unit under him and a 40-unit ground box there
+	/// on the whatIsGround layer, and the main camera following him.
 	/// </summary>
 	protected static GGMovement BuildHero(float x = 0, float y = 0)
 	{
@@ -97,6 +97,7 @@ public abstract class SceneTest
 		gg.scrad = Add<ADhunahpu>(go);
 		Add<BoxCollider2D>(go);
 		gg.groundCheck = Obj("groundCheck", x, y - 1, go).transform;
+		gg.weaponPos = Obj("weaponPos", x + 1.2f, y + 0.6f, go).transform;
 		gg.whatIsGround = 1 << GroundLayer;
 		gg.minX = -1000;
 		gg.maxX = 1000;

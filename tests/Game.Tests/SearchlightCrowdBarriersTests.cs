@@ -225,12 +225,19 @@ public class SearchlightCrowdBarriersTests : SceneTest
 		robots.scrGG = gg;
 		robots.speed = 50;
 		robots.rightlim = 100;
-		TriCircle tri = Wire(New<TriCircle>("Tri"));
+		TriCircle tri = New<TriCircle>("Tri");
+		tri.transform.position = new Vector3(10, 0, 0);
+		tri.island1 = Obj("island1", 13, 0, tri.gameObject).transform;
+		tri.island2 = Obj("island2", 10, 3, tri.gameObject).transform;
+		tri.island3 = Obj("island3", 7, 0, tri.gameObject).transform;
 		tri.x = 90;
 		EngineHost.Run(1f);
 		Assert.Equal(15f, robots.transform.position.y, 2);
 		Assert.Equal(90f, tri.transform.rotation.eulerAngles.z, 1);
-		Assert.Equal(270f, tri.island1.rotation.eulerAngles.z, 1);
+		// The islands orbit a quarter turn and stay upright.
+		Assert.Equal(10f, tri.island1.position.x, 2);
+		Assert.Equal(3f, tri.island1.position.y, 2);
+		Assert.Equal(1f, tri.island1.right.x, 3);
 
 		gg.dead = true;
 		gg.transform.position = new Vector3(0, -50, 0);

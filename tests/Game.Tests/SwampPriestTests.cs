@@ -18,9 +18,11 @@ public class SwampPriestTests : SceneTest
 
 	Priest BuildPriest(GGMovement gg, Flag flag)
 	{
-		Priest p = Wire(New<Priest>("Priest"));
+		Priest p = New<Priest>("Priest");
 		p.transform.position = new Vector3(10, 5, 0);
-		p.metsinglepoint.position = new Vector3(10, 5, 0);
+		// The meteor point is a child up before the priest, who faces left.
+		p.metsinglepoint = Obj("metsinglepoint", 8.5f, 7, p.gameObject).transform;
+		Wire(p);
 		p.player = gg.gameObject;
 		p.flagscr = flag;
 		p.attacktime = 2;
@@ -37,7 +39,7 @@ public class SwampPriestTests : SceneTest
 	public void PriestAttacksWithAimedMeteorsAndDiesOnHit3()
 	{
 		BuildAud();
-		GGMovement gg = BuildHero(10, 0);
+		GGMovement gg = BuildHero(11.5f, 0);
 		Flag flag = Wire(New<Flag>("Flag"));
 		flag.enemies = 1;
 		Priest p = BuildPriest(gg, flag);
@@ -50,6 +52,8 @@ public class SwampPriestTests : SceneTest
 		EngineHost.Send(p.gameObject, "SetBoolAttFalse");
 		Assert.False(p.anim.GetBool("attack"));
 		MeteorSingle m = EngineHost.Named("MeteorSingle(Clone)").Single().GetComponent<MeteorSingle>();
+		// The priest turned to the hero on his right, and the point turned with him.
+		Assert.Equal(new Vector3(11.5f, 7, 0), m.transform.position);
 		Assert.True(m.gameObject.activeInHierarchy);
 		Assert.Contains(Aud._instmeteor, Clips(Aud.s_other));
 		EngineHost.Frame();

@@ -39,7 +39,9 @@ public class TurretDefenceTests : SceneTest
 		turret.anim = hero.anim;
 		turret.scrGG = hero;
 		turret.scrSpawn = spawner;
-		turret.laserpref = Mech.Template(Obj("shot"));
+		// The shot waits inactive up the gun, which turns with the aim.
+		turret.gun = Obj("gun", turret.gameObject);
+		turret.laserpref = Mech.Template(Obj("shot", 0, 1.5f, turret.gun));
 		turret.timerPan = 2;
 		turret.initialRotation = Predator.spriteRotation.up;
 		Wire(turret);
@@ -64,6 +66,10 @@ public class TurretDefenceTests : SceneTest
 		EngineHost.Run(1.1f);
 		Assert.Equal(270f, turret.gun.transform.rotation.eulerAngles.z, 2);
 		Assert.Equal(8, Mech.Clones(turret.laserpref).Count);
+		Transform shot = Mech.Clones(turret.laserpref)[0].transform;
+		Assert.Equal(1.5f, shot.position.x, 3);
+		Assert.Equal(0f, shot.position.y, 3);
+		Assert.Equal(270f, shot.rotation.eulerAngles.z, 2);
 		Assert.Equal(new Vector3(5, 0, 0), turret.curs.transform.position);
 		Assert.Equal(1, Count(spawner.pack));
 		Assert.Equal(1, spawner.wave);
