@@ -68,10 +68,11 @@ public class Cell : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Long cells count as solved at rotation 0 or 2, others only at 0. ok is cleared only in
-	/// OnEnable, not here.
+	/// Long cells count as solved at rotation 0 or 2, others only at 0. Any other rotation clears
+	/// ok.
 	/// </summary>
 	public void GoToCheck() {
+		ok = false;
 		if (!looong) {
 			if (_rotation == 0) {
 				ok = true;

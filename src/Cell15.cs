@@ -66,7 +66,7 @@ public class Cell15 : MonoBehaviour {
 		// Index 15 is hard-coded as the gap. This assumes points has exactly 16 entries.
 		points[15].curcell = null;
 		points[15].empty = true;
-		cellPoint13.CheckForFired();
+		StartCheck();
 	}
 	/// <summary>
 	/// All fired flags are cleared before power spreads again from point 13. Otherwise power from

@@ -21,8 +21,9 @@ public class CellPoint : MonoBehaviour {
 		ps.Stop();
 	}
 	public void CheckForFired() {
-		// Empty slots and point 0 never take or pass power.
-		if(!empty && numOfPoint != 0) {
+		// Empty slots and point 0 never take or pass power, and a powered point has already passed
+		// its power on, so a loop of tiles ends there.
+		if(!empty && numOfPoint != 0 && !fired) {
 			//13
 			if (numOfPoint == 13) {
 				if(numOfCell == 4   && !scrup.empty)	{fired = true;scrup.CheckForFired();}
@@ -75,8 +76,8 @@ public class CellPoint : MonoBehaviour {
 			}
 
 			// The openings these checks imply are: 1 up-right, 2 right-down, 3 left-down, 4
-			// left-up, 5 left-right, 6 up-down. Because of the else-if chain, only the first
-			// powered neighbour in the order left, up, right, down is followed.
+			// left-up, 5 left-right, 6 up-down. Every powered neighbour whose tile faces this one is
+			// followed.
 			if (numOfPoint != 13 && numOfPoint != 3 && numOfPoint != 16) {
 			if (scrleft != null && scrleft.fired) {
 				if (scrleft.numOfCell == 1 ||
@@ -86,7 +87,8 @@ public class CellPoint : MonoBehaviour {
 					if (numOfCell == 4) { ChekUp(); }
 					if (numOfCell == 5) { ChekRight(); }
 				}
-			} else if (scrup != null	&& scrup.fired) {
+			}
+			if (scrup != null	&& scrup.fired) {
 				if (scrup.numOfCell == 2 ||
 					scrup.numOfCell == 3 ||
 					scrup.numOfCell == 6 ){
@@ -94,7 +96,8 @@ public class CellPoint : MonoBehaviour {
 					if (numOfCell == 4) { ChekLeft(); }
 					if (numOfCell == 6) { ChekDown(); }
 				}
-			} else if (scrright != null	&& scrright.fired) {
+			}
+			if (scrright != null	&& scrright.fired) {
 				if (scrright.numOfCell == 3 ||
 					scrright.numOfCell == 4 ||
 					scrright.numOfCell == 5 ) {
@@ -102,7 +105,8 @@ public class CellPoint : MonoBehaviour {
 					if (numOfCell == 2) { ChekDown(); }
 					if (numOfCell == 5) { ChekLeft(); }
 				}
-			} else if (scrdown != null	&& scrdown.fired) {
+			}
+			if (scrdown != null	&& scrdown.fired) {
 				if (scrdown.numOfCell == 1 ||
 					scrdown.numOfCell == 4 ||
 					scrdown.numOfCell == 6 ) {

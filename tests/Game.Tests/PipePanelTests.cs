@@ -88,5 +88,10 @@ public class PipePanelTests : SceneTest
 		EngineHost.Send(panel.cells[1].gameObject, "SetRotZero");
 		Assert.True(panel.cells[1].ok);
 		Assert.False(panel.lights.activeInHierarchy);
+		// Issue 18, find 11: turned on from a home rotation, a cell no longer counts as solved.
+		EngineHost.Send(panel.cells[1].gameObject, "SetRotOne");
+		EngineHost.Send(panel.cells[0].gameObject, "SetRotZero");
+		Assert.False(panel.cells[1].ok);
+		Assert.False(panel.lights.activeInHierarchy);
 	}
 }

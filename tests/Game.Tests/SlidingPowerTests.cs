@@ -77,6 +77,20 @@ public class SlidingPowerTests : SceneTest
 		Assert.Empty(EngineHost.Errors);
 	}
 
+	// Issue 18, finds 17 and 1: power turns from 10 down into 14 though the powered 13 beside 14 faces away, and the
+	// checks going back and forth between the powered 10 and 14 end.
+	[Fact]
+	public void PowerFollowsTheTileAboveWhenThePoweredTileBesideFacesAway()
+	{
+		// Seed 10 leaves the gap at point 5: 13 left-up, 9 right-down, 10 left-down, 14 up-right, 15 and 16 left-right.
+		Build(10, new Dictionary<int, int> { [13] = 4, [9] = 2, [10] = 3, [14] = 1, [15] = 5, [16] = 5 });
+		EngineHost.Trigger(panel.gameObject, hero);
+		EngineHost.Mouse(grid[1].gameObject, "Down");
+		Assert.True(grid[5].curcell != null && grid[1].empty);
+		Assert.True(grid[14].fired && grid[15].fired);
+		Assert.False(panel.lightningExit.activeInHierarchy);
+	}
+
 	[Fact]
 	public void TileAwayFromTheGapOrWithThePanelOffStays()
 	{
