@@ -43,6 +43,13 @@ public class A_Stage_2 : MonoBehaviour
     public void Restart()
     {
         blabla.SetActive(false);
+        panelDial_1.SetActive(false);
+        panelDial_2.SetActive(false);
+        panelDial_3.SetActive(false);
+        panelDial_4.SetActive(false);
+        panelDial_5.SetActive(false);
+        panelDial_6.SetActive(false);
+        skipImage.SetActive(false);
         box.SetActive(false);
         fade.color = Color.clear;
 

@@ -52,6 +52,9 @@ public class B_Stage_8 : MonoBehaviour {
 		Aud.ToBossMucic ();
 		
 		blabla.SetActive (false);
+		panelDial_1.SetActive (false);
+		panelDial_2.SetActive (false);
+		skipImage.SetActive (false);
 
 		box.SetActive(false);
 		box.SetActive(true);

@@ -44,6 +44,9 @@ public class C_Stage_Boss : MonoBehaviour {
 		Aud.ToBossMucic ();
 
 		blabla.SetActive (false);
+		panelDial_1.SetActive (false);
+		panelDial_2.SetActive (false);
+		skipImage.SetActive (false);
 
 		box.SetActive(false);
 		box.SetActive(true);

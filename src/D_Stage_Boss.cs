@@ -32,6 +32,7 @@ public class D_Stage_Boss : MonoBehaviour
 		flagUI.SetActive(false);
 		Aud.ToBossMucic();
 		blabla.SetActive(false);
+		panelDial_1.SetActive(false); panelDial_2.SetActive(false); skipImage.SetActive(false);
 		box.SetActive(false); box.SetActive(true);
 		fade.color = Color.clear;
 		

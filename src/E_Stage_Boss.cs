@@ -38,6 +38,7 @@ public class E_Stage_Boss : MonoBehaviour
 		flagUI.SetActive(false);
 		Aud.ToBossMucic();
 		blabla.SetActive(false);
+		panelDial_1.SetActive(false); panelDial_2.SetActive(false); panelDial_3.SetActive(false); panelDial_4.SetActive(false); panelDial_5.SetActive(false); skipImage.SetActive(false);
 		box.SetActive(false); box.SetActive(true);
 		fade.color = Color.clear;
 		
@@ -162,7 +163,7 @@ public class E_Stage_Boss : MonoBehaviour
 	{
 		// During the first talk, skipping goes to step 4, so the next NewDialog starts the fight.
 		// During the second talk, it only closes panel 5.
-		if (numofSpeech == 0 || numofSpeech == 1 || numofSpeech == 2 || numofSpeech == 3)
+		if (numofSpeech == 0 || numofSpeech == 1 || numofSpeech == 2 || numofSpeech == 3 || numofSpeech == 4)
 		{
 			numofSpeech = 4;
 			panelDial_1.SetActive(false); panelDial_2.SetActive(false); panelDial_3.SetActive(false); panelDial_4.SetActive(false);

@@ -38,6 +38,7 @@ public class F_Stage_Boss : MonoBehaviour
 		Aud.ToBossMucic();
 		blabla.SetActive(false);
 		panelEnd.SetActive(false);
+		panelDial_1.SetActive(false); panelDial_2.SetActive(false); panelDial_3.SetActive(false); panelDial_4.SetActive(false); panelDial_5.SetActive(false); panelDial_6.SetActive(false); skipImage.SetActive(false);
 		box.SetActive(false); box.SetActive(true);
 		fade.color = Color.clear;
 		
@@ -165,7 +166,7 @@ public class F_Stage_Boss : MonoBehaviour
 			
 			// In the end state, skipping leaves the level.
 			case 9:
-			panelEnd.SetActive(true);
+			panelEnd.SetActive(true); skipImage.SetActive(true);
 			blabla.SetActive(false);
 			end = true;
 			anim.Play("Flowers");

@@ -318,7 +318,8 @@ public class WorldStagesTests : SceneTest
 		Assert.True(boss.end && On(boss.panelEnd));
 		Assert.Equal("Flowers", EngineHost.State(boss.anim));
 		Assert.Empty(EngineHost.Scenes);
-		boss.SkipDialog();
+		// Issue 18, find 2: the skip button shows again at the end, and Fire3 leaves the level.
+		Tap("Fire3");
 		Assert.Equal(new[] { 0 }, EngineHost.Scenes);
 		Assert.Empty(EngineHost.Errors);
 	}
