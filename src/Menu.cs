@@ -480,6 +480,8 @@ public class Menu : MonoBehaviour {
 
     public void LoadFlowers() {
 
+        PlayerPrefs.SetInt("curlevel", 0);
+
         SceneManager.LoadScene(1);
 
     }

@@ -9,6 +9,7 @@ public class MenuButtonLevel : MonoBehaviour
     public GameObject nextLocker;
 
     int st; //  st = 0,1,2,3
+    bool counted; // the coins go to the balance on the first enable only
     public GameObject coin1, coin2, coin3;
 
     /// <summary>
@@ -50,8 +51,8 @@ public class MenuButtonLevel : MonoBehaviour
                     nextButton.interactable = true;
                     nextLocker.SetActive(false);
                 }
-                // The coin count is reported to MenuManager on every enable.
-                scr.CoinsCout(1);
+                // The coin count is reported to MenuManager on the first enable.
+                if (!counted) scr.CoinsCout(1);
                 break;
             case 2:
                 coin1.SetActive(true);
@@ -62,7 +63,7 @@ public class MenuButtonLevel : MonoBehaviour
                     nextButton.interactable = true;
                     nextLocker.SetActive(false);
                 }
-                scr.CoinsCout(2);
+                if (!counted) scr.CoinsCout(2);
                 break;
             case 3:
                 coin1.SetActive(true);
@@ -73,8 +74,9 @@ public class MenuButtonLevel : MonoBehaviour
                     nextButton.interactable = true;
                     nextLocker.SetActive(false);
                 }
-                scr.CoinsCout(3);
+                if (!counted) scr.CoinsCout(3);
                 break;
         }
+        counted = true;
     }
 }

@@ -39,6 +39,11 @@ public class LevelButtonsTests : SceneTest
 		Assert.Equal(17, menu.mc);
 		Assert.Equal("17", EngineHost.Text(menu.txtMayaCoins));
 		Assert.True(menu.lock2.activeInHierarchy);
+		// Issue 18, find 5: shown again, the button does not count its coins twice.
+		button.gameObject.SetActive(false);
+		button.gameObject.SetActive(true);
+		Assert.Equal(17, menu.mc);
+		Assert.True(button.coin2.activeInHierarchy);
 
 		menu.OpenLock2();
 		Assert.Equal(1, PlayerPrefs.GetInt("biglevel"));

@@ -33,6 +33,9 @@ public class OldMainMenuTests : SceneTest
 		menu.LoadSwamp();
 		Assert.Equal(2, PlayerPrefs.GetInt("curlevel"));
 		Assert.Equal(new[] { 1 }, EngineHost.Scenes);
+		// Issue 18, find 4: the first world saves its own index over the one chosen before.
+		menu.LoadFlowers();
+		Assert.Equal(0, PlayerPrefs.GetInt("curlevel"));
 		Assert.Empty(EngineHost.Errors);
 	}
 
