@@ -144,6 +144,8 @@ public class Mechanoid : MonoBehaviour
         eyes.SetActive(false);
         shine.SetActive(true);
         timerfinal = 3f;
+        numofFinal = 0;
+        downfall = false;
         psFire.gameObject.SetActive(false);
         endWall.SetActive(true);
         endMech.SetActive(false);
@@ -591,6 +593,9 @@ public class Mechanoid : MonoBehaviour
                 sor.PlayOneShot(clBlaBlaDamage, 1.2f);
                 sor.PlayOneShot(clBlaBlaCat, 1.4f);
                 state = 2;
+                // A hit during the ray charge ends it: the ray and its sound stop for the move.
+                ray.SetActive(false);
+                sorDeathRay.Stop();
                 // Only the right bounds widen here. The left bounds move in Set2Lim and Set3Lim.
                 camscr.limXmax = camRightLim2.position.x;
                 ggscr.maxX = ggRightLim2.position.x;

@@ -83,32 +83,32 @@ public class RobotPredatorSpawn : MonoBehaviour
             _timerSpawn = timerSpawn;
             Spawn(Random.Range(1, 4));
         }
-        if (wave >= 21 && wave <= 40)
+        else if (wave >= 21 && wave <= 40)
         {
             _timerSpawn = t1;
             Spawn(Random.Range(1, 4));
         }
-        if (wave >= 41 && wave <= 60)
+        else if (wave >= 41 && wave <= 60)
         {
             _timerSpawn = t2;
             Spawn(Random.Range(1, 4));
         }
-        if (wave >= 61 && wave <= 80)
+        else if (wave >= 61 && wave <= 80)
         {
             _timerSpawn = t3;
             Spawn(Random.Range(1, 4));
         }
-        if (wave >= 81 && wave <= 100)
+        else if (wave >= 81 && wave <= 100)
         {
             _timerSpawn = t4;
             Spawn(Random.Range(1, 4));
         }
-        if (wave >= 101 && wave <= 120)
+        else if (wave >= 101 && wave <= 120)
         {
             _timerSpawn = t5;
             Spawn(Random.Range(1, 4));
         }
-        if (wave >= 121 && wave <= 149)
+        else if (wave >= 121 && wave <= 149)
         {
             _timerSpawn = t6;
             Spawn(Random.Range(1, 4));

@@ -10,14 +10,14 @@ public class Saw : MonoBehaviour
     {
         anim.speed = speed;
 
-        // When revers is set the "Saw" state plays, and when it is clear "Saw Revers" plays.
+        // When revers is set the "Saw Revers" state plays, and when it is clear "Saw" plays.
         if (revers)
         {
-            anim.Play("Saw");
+            anim.Play("Saw Revers");
         }
         else
         {
-            anim.Play("Saw Revers");
+            anim.Play("Saw");
         }
     }
 }

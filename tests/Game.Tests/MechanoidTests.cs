@@ -159,6 +159,42 @@ public class MechanoidTests : SceneTest
 		Assert.Equal(1, EngineHost.Integer(mech.animWeapon, "weapon"));
 	}
 
+	// Issue 18, find 14: the hit that ends stage 1 during the charge also ends the ray.
+	[Fact]
+	public void HitThatEndsStageOneDuringTheChargeStopsTheRay()
+	{
+		BuildFight();
+		EngineHost.Run(20f);
+		Assert.True(mech.ray.activeInHierarchy && EngineHost.Playing(mech.sorDeathRay));
+		GameObject bomb = Mech.Clones(mech.bombpref)[0];
+		EngineHost.Collide(mech.gameObject, bomb);
+		EngineHost.Collide(mech.gameObject, bomb);
+		Assert.True(mech.cat);
+		mech.transform.position = mech.startpostransf2.position;
+		EngineHost.Frame();
+		Assert.Equal(2, mech.numOfScene);
+		Assert.False(mech.ray.activeInHierarchy || EngineHost.Playing(mech.sorDeathRay));
+	}
+
+	// Issue 18, find 18: a boss disabled mid-punch punches again after it is enabled.
+	[Fact]
+	public void PunchNearTheHeroPlaysAgainAfterARestartMidPunch()
+	{
+		BuildFight();
+		hero.transform.position = new Vector3(19, 0, 0);
+		EngineHost.Frame();
+		Assert.True(mech.downfall);
+		Assert.Equal("MechanoidDownPunch", EngineHost.State(mech.anim));
+		mech.gameObject.SetActive(false);
+		mech.gameObject.SetActive(true);
+		Assert.False(mech.downfall);
+		EngineHost.Frame();
+		Assert.True(mech.downfall);
+		EngineHost.Send(mech.gameObject, "SetDownFallEnd");
+		Assert.False(mech.downfall);
+		Assert.Equal(5f, mech.transform.position.y);
+	}
+
 	[Fact]
 	public void StopLimittersMoveTheLeftBoundsOncePerEnable()
 	{
@@ -289,8 +325,9 @@ public class MechanoidTests : SceneTest
 		plain.speed = 2;
 		reversed.revers = true;
 		EngineHost.Load();
-		Assert.Equal("Saw Revers", EngineHost.State(plain.anim));
+		// Issue 18, find 8: the revers flag plays the reversed clip.
+		Assert.Equal("Saw", EngineHost.State(plain.anim));
 		Assert.Equal(2f, plain.anim.speed);
-		Assert.Equal("Saw", EngineHost.State(reversed.anim));
+		Assert.Equal("Saw Revers", EngineHost.State(reversed.anim));
 	}
 }

@@ -120,6 +120,13 @@ public class TurretDefenceTests : SceneTest
 		EngineHost.Run(1f);
 		Assert.Equal(wave, spawner.wave);
 		hero.dead = false;
+		// Issue 18, find 7: at most one robot a frame, also on the frame a new band of waves starts.
+		for (int i = 0; i < 45; i++)
+		{
+			wave = spawner.wave;
+			EngineHost.Frame();
+			Assert.InRange(spawner.wave, wave, wave + 1);
+		}
 		EngineHost.Run(3f);
 		Assert.Equal(150, spawner.wave);
 		Assert.False(spawner.spawnOn);
