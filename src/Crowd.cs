@@ -27,10 +27,10 @@ public class Crowd : MonoBehaviour {
 		if (redalert && !scrGG.dead) {
 			leftcrowd.transform.position = Vector2.MoveTowards(leftcrowd.transform.position
 				, new Vector2(scrGG.gameObject.transform.position.x
-				, scrGG.gameObject.transform.position.y+15), speed*Time.fixedDeltaTime);
+				, scrGG.gameObject.transform.position.y+15), speed*Time.deltaTime);
 			rightcrowd.transform.position = Vector2.MoveTowards(rightcrowd.transform.position 
 				, new Vector2(scrGG.gameObject.transform.position.x
-				, scrGG.gameObject.transform.position.y+15), speed*Time.fixedDeltaTime);
+				, scrGG.gameObject.transform.position.y+15), speed*Time.deltaTime);
 		}
 	}
 	/// <summary>

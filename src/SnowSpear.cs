@@ -27,13 +27,14 @@ public class SnowSpear : MonoBehaviour
     void OnTriggerEnter2D(Collider2D col)
     {
         // Touching layer 8 swaps the snowman for the spear. Making the body kinematic takes it out
-        // of gravity and collision response.
+        // of gravity and collision response, and its velocity is cleared so it stays where it stuck.
         if(col.gameObject.layer == 8)
         {
             source.PlayOneShot(chpok);
             snowman.SetActive(false);
             spear.SetActive(true);
             rb.isKinematic = true;
+            rb.velocity = Vector2.zero;
             ps.Play();
         }
     }

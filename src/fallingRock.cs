@@ -56,6 +56,7 @@ public class fallingRock : MonoBehaviour
             {
                 transform.localPosition = startpos;
                 transform.rotation = Quaternion.identity;
+                rb.velocity = Vector2.zero;
                 appear.Play();
                 Aud.Appear();
                 rb.isKinematic = true;

@@ -207,8 +207,11 @@ public class LavaRocksTests : SceneTest
 		Assert.Equal(1, Count(Aud._fallingplatform));
 
 		plat.transform.position = new Vector3(3, -10, 0);
+		plat.rb.velocity = new Vector2(0, -10);
 		EngineHost.Run(1.1f);
 		Assert.Equal(2f, plat.transform.position.y);
+		// Issue 18, find 10: the fall speed is gone, so the kinematic platform stays at its start.
+		Assert.Equal(Vector2.zero, plat.rb.velocity);
 		Assert.True(EngineHost.Kinematic(plat.rb) && EngineHost.Enabled(plat.boxcol) && plat.appear.isPlaying);
 		Assert.False(plat.count || plat.fall);
 	}

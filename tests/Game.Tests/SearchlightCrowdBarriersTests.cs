@@ -45,6 +45,10 @@ public class SearchlightCrowdBarriersTests : SceneTest
 		Crowd crowd = light.crowd;
 		Assert.True(crowd.redalert && crowd.leftcrowd.activeInHierarchy && crowd.ray.activeInHierarchy);
 		Assert.True(EngineHost.Playing(crowd.sorSirena) && crowd.leftPS.isPlaying);
+		// Issue 18, find 12: the chase moves speed x frame time, whatever the frame rate.
+		Vector3 start = crowd.leftcrowd.transform.position;
+		EngineHost.Frame(0.1f);
+		Assert.Equal(1f, Vector2.Distance(start, crowd.leftcrowd.transform.position), 3);
 		EngineHost.Run(0.5f);
 		Assert.True(Vector2.Distance(crowd.leftcrowd.transform.position, hero.transform.position + new Vector3(0, 15, 0)) < 14.9f);
 		Assert.Empty(EngineHost.Errors);

@@ -178,9 +178,12 @@ public class WinterHazardsTests : SceneTest
 
 		EngineHost.Trigger(spear.gameObject, gg.gameObject);
 		Assert.True(spear.snowman.activeInHierarchy);
+		spear.rb.velocity = new Vector2(0, -12);
 		EngineHost.Trigger(spear.gameObject, Ground());
 		Assert.True(spear.spear.activeInHierarchy && EngineHost.Kinematic(spear.rb));
 		Assert.False(spear.snowman.activeInHierarchy);
+		// Issue 18, find 16: the falling speed is gone, so the kinematic spear stays where it stuck.
+		Assert.Equal(Vector2.zero, spear.rb.velocity);
 
 		EngineHost.Frame();
 		Assert.True(rz.gameObject.activeInHierarchy);
