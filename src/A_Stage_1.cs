@@ -363,6 +363,7 @@ public class A_Stage_1 : MonoBehaviour
             weap.SetActive(false);
         }
         weap = clubPref;
+        poisonPref.SetActive(false);
         platPoison.SetActive(false);
         bigInd.SetActive(false);
         coin1.SetActive(true);

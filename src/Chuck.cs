@@ -161,9 +161,9 @@ public class Chuck : MonoBehaviour
     }
     public void OnCollisionEnter2D(Collision2D col)
     {
-        // Each hit from an "enemy"-tagged collider costs one health; Death decides between hurt
-        // and dead.
-        if(col.gameObject.tag == "enemy")
+        // Each hit from an "enemy"-tagged collider costs one health while alive; Death decides
+        // between hurt and dead.
+        if(col.gameObject.tag == "enemy" && !dead)
         {
             _health--;
             Death();

@@ -150,7 +150,7 @@ public class DragonFly : MonoBehaviour {
 				}
 				// Speed is four times the remaining offset. For example, at 5 units away it moves
 				// at 20 units per second.
-				rb.velocity = direction*4;
+				else { rb.velocity = direction*4; }
 			} else {
 				if (_stopTimer <= 0){ 
 					SetNewPoint();

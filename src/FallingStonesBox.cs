@@ -38,6 +38,7 @@ public class FallingStonesBox : MonoBehaviour
         {
             stones[n].SetActive(true);
             Aud.RockSwish(1f);
+            n++;
         }
         else
         {

@@ -569,7 +569,7 @@ public class GGMovement : MonoBehaviour
 			Cursor.visible = true;
 		}
 
-		paused = true;
+		paused = false;
 		if (health == 1)
 		{
 			// Health 1 here means one hit is left, so the carried gear is taken away.

@@ -97,6 +97,8 @@ public class MeteorSingle : MonoBehaviour {
  
             Destroy(explode, 2f);
 
+            smoke.transform.SetParent(null);
+
             Destroy(smoke, 1f);
 			
 			Destroy(gameObject);
@@ -128,6 +130,8 @@ public class MeteorSingle : MonoBehaviour {
 			
 			Destroy(explode, 2f);
 			
+            smoke.transform.SetParent(null);
+
             Destroy(smoke, 1f);
 			
 			Destroy(gameObject);

@@ -26,9 +26,9 @@ public class RockLavaSpawn : MonoBehaviour {
 			
 			Destroy(child.gameObject);
 			
-			_timer = timer;
-			
 		}
+		
+		_timer = timer;
 		
 	}
 	

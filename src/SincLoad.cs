@@ -14,6 +14,7 @@ public class SincLoad : MonoBehaviour
         // Scene at build index 2 starts loading at once. It is only allowed to activate when Jump
         // is pressed.
         async = SceneManager.LoadSceneAsync(2);
+        async.allowSceneActivation = false;
 
         if (!loadpre.activeInHierarchy)
         {
@@ -23,8 +24,6 @@ public class SincLoad : MonoBehaviour
 
         // Waiting one frame lets loadpre show before the panels swap.
         yield return true;
-
-        async.allowSceneActivation = false;
 
         if (loadpre.activeInHierarchy)
         {

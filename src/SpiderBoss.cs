@@ -69,12 +69,11 @@ public class SpiderBoss : MonoBehaviour
     }
 
     /// <summary>
-    /// Any "bomb" contact calls Death. There is no dead check here, so a second bomb would call
-    /// MinusEnemy again.
+    /// A "bomb" contact calls Death once; a dead spider ignores further bombs.
     /// </summary>
     void OnCollisionEnter2D(Collision2D collision)
     {
-        if (collision.gameObject.tag == "bomb")
+        if (collision.gameObject.tag == "bomb" && !dead)
         {
             Death();
         }

@@ -54,6 +54,8 @@ public class Tower : MonoBehaviour
         anim.SetBool("On", false);
         shield.SetActive(false);
         boxcol.enabled = false;
+        turnOn = false;
+        shieldOn = false;
 
         live = true;
         towerbase.SetActive(true);

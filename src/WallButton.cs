@@ -63,8 +63,6 @@ public class WallButton : MonoBehaviour
     {
         if(red == false)
         {
-            // Player leaving passes the first check too, so the release sound can play twice for
-            // the player.
             if (col.gameObject.tag != "hit1" && col.gameObject.tag != "hit2" && col.gameObject.tag != "hit3")
             {
                 animButton.Play("WallButtonUp");
@@ -73,8 +71,7 @@ public class WallButton : MonoBehaviour
 
                 pushed = false;
             }
-
-            if(col.gameObject.tag == "Player")
+            else if(col.gameObject.tag == "Player")
             {
                 animButton.Play("WallButtonUp");
                 animWall.SetBool("down", false);

@@ -123,7 +123,7 @@ public class WicliPucly : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D col)
     {
-        if(col.gameObject.tag == "hit2")
+        if(col.gameObject.tag == "hit2" && !dead)
         {
             // Five hits kill the boss: hits 1 to 4 cause a dodge and the fifth reaches zero.
             health--;
