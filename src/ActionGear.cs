@@ -25,20 +25,15 @@ public class ActionGear : MonoBehaviour
 
     void Update()
     {
+        Transform target;
         switch (numOfActionGear)
         {
-            case 1:
-                gear.transform.localPosition = Vector2.MoveTowards(gear.transform.localPosition, up.localPosition, speed * Time.deltaTime);
-                break;
-            case 2:
-                gear.transform.localPosition = Vector2.MoveTowards(gear.transform.localPosition, right.localPosition, speed * Time.deltaTime);
-                break;
-            case 3:
-                gear.transform.localPosition = Vector2.MoveTowards(gear.transform.localPosition, down.localPosition, speed * Time.deltaTime);
-                break;
-            case 4:
-                gear.transform.localPosition = Vector2.MoveTowards(gear.transform.localPosition, left.localPosition, speed * Time.deltaTime);
-                break;
+            case 1: target = up; break;
+            case 2: target = right; break;
+            case 3: target = down; break;
+            case 4: target = left; break;
+            default: return;
         }
+        gear.transform.localPosition = Vector2.MoveTowards(gear.transform.localPosition, target.localPosition, speed * Time.deltaTime);
     }
 }
