@@ -27,7 +27,7 @@ public class SnowBallSpawn : MonoBehaviour
         {
             // x is random between the left and right markers, and y is the height of the high
             // marker.
-            GameObject tmp = Instantiate(ball, new Vector2(Random.Range(left.position.x, right.position.x),high.position.y), Quaternion.identity) as GameObject;
+            GameObject tmp = Instantiate(ball, new Vector2(Random.Range(left.position.x, right.position.x),high.position.y), Quaternion.identity);
             tmp.SetActive(true);
             tmp.transform.SetParent(transform);
             _timer = timer;

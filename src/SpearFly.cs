@@ -22,7 +22,7 @@ public class SpearFly : MonoBehaviour
         if(col.gameObject.tag == "stuck")
         {
             // The stuck copy is parented to the hit object so it moves with it.
-            GameObject tmp = Instantiate(spearStuck, transform.position, Quaternion.identity) as GameObject;
+            GameObject tmp = Instantiate(spearStuck, transform.position, Quaternion.identity);
             tmp.SetActive(true);
             tmp.transform.SetParent(col.gameObject.transform);
             Aud.SpearStuckInTree(1f);

@@ -46,7 +46,7 @@ public class Stone : MonoBehaviour
         // deactivates itself. The next OnEnable relaunches it.
         if (curtimer <= 0)
         {
-            GameObject go = Instantiate(disapearPref, transform.position, Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(disapearPref, transform.position, Quaternion.identity);
             transform.position = startPos;
             gameObject.SetActive(false);
         }
