@@ -33,9 +33,9 @@ public class GetPoison : MonoBehaviour
     {
         if (col.gameObject.tag == "Player")
         {
-            float que = player.GetFloat("state");
-            // que is read once, so only one step happens per touch; other states are ignored.
-            if (que == 2f)
+            float gearState = player.GetFloat("state");
+            // gearState is read once, so only one step happens per touch; other states are ignored.
+            if (gearState == 2f)
             {
                 player.SetFloat("state", 3f);
                 gearFlash.SetActive(true);
@@ -46,7 +46,7 @@ public class GetPoison : MonoBehaviour
                 }
                 get = true;
             }
-            if (que == 4f)
+            if (gearState == 4f)
             {
                 player.SetFloat("state", 5f);
                 gearFlash.SetActive(true);
@@ -56,7 +56,7 @@ public class GetPoison : MonoBehaviour
                 }
                 get = true;
             }
-            if (que == 6f)
+            if (gearState == 6f)
             {
                 player.SetFloat("state", 7f);
                 gearFlash.SetActive(true);

@@ -73,9 +73,9 @@ public class MeteorSingle : MonoBehaviour {
  
         _direction = (playerPosition - (Vector2)_transform.position).normalized;
  
-        // 57.29578 converts radians to degrees. A player straight below gives -90 before the
+        // Mathf.Rad2Deg converts radians to degrees. A player straight below gives -90 before the
         // offset is added.
-        _angle = Mathf.Atan2(_direction.y, _direction.x) * 57.29578f + (int)initialRotation;
+        _angle = Mathf.Atan2(_direction.y, _direction.x) * Mathf.Rad2Deg + (int)initialRotation;
 
         _transform.rotation = Quaternion.AngleAxis(_angle, Vector3.forward);
 

@@ -70,13 +70,11 @@ public class Stage : MonoBehaviour
                 // children.
                 box.SetActive(false);
                 box.SetActive(true);
-                float l = animatorGG.GetFloat("state");
-                ggmove.GearThrowAway(l);
+                ggmove.GearThrowAway(animatorGG.GetFloat("state"));
             }
             else
             {
-                float l = animatorGG.GetFloat("state");
-                ggmove.GearThrowAway(l);
+                ggmove.GearThrowAway(animatorGG.GetFloat("state"));
             }
 
             ggIndian.SetActive(true);
